@@ -1,0 +1,7 @@
+/// <summary>
+/// Implemented by objects that need an explicit Destroy call.
+/// </summary>
+public interface DZDestroyable
+{
+	void Destroy();
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Read-only priority that implementers supply as a getter.
+/// </summary>
+public interface FCapturedTouchableInterface
+{
+	int touchPriority
+	{
+		get;
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Backed by int; Shortest is zero and the default.
+/// </summary>
+public enum FResolutionLevelPickDimension : int
+{
+	Shortest,
+	Longest
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class HappyEventIncident : Incident
+{
+	
+	public PenData penData;
+	public int coins;
+	
+	public HappyEventIncident() : base()
+	{
+		PenData startPen = null;
+		
+		if (Core.zooData.penDatas.Count == 0) {
+			return;
+		}
+		
+		int attempts = 0;
+
+		while (startPen == null && attempts ++ < 10) {
+			PenData pd = RXRandom.GetRandomItem(Core.zooData.penDatas);
+			if (pd.buildTimer.ticksLeft <= 0 && pd.count > 3) {
+				startPen = pd;
+			}
+		}
+		
+		penData = startPen;
+    
+		if (penData != null) {
+			AnimalData animalData = penData.animalData;
+			float exploreCost = animalData.region.GetExploreCost();
+			
+			float m = 1f;
+			if (animalData.rarity == AnimalRarity.Common) {
+				m = 1f;
+			}
+			else if (animalData.rarity == AnimalRarity.Rare) {
+				m = 1.5f;
+			}
+			else if (animalData.rarity == AnimalRarity.Mythical) {
+				m = 2f;
+			}
+			
+			float unroundedVal = exploreCost * m * 0.5f;
+			coins = RXMath.RoundUpToNearest(unroundedVal, 250);
+		}
+	}
+	
+	public override bool Start()
+	{
+		if (penData == null) {
+			return false;
+		}
+		
+		Core.cardManager.AddCard(new HappyEventCard(this));
+		return true;
+	}
+}
