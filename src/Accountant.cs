@@ -476,7 +476,7 @@ public class Accountant
             else
             {
                 // Sync pen anim with zoo mode
-                penMode = zooMode == ZooMode.Disco ? PenMode.Disco : PenMode.Awake;
+                penMode = zooMode == ZooMode.Disco ? PenMode.Discoing : PenMode.Normal;
             }
 
             penData.SetMode(zooMode, penMode);

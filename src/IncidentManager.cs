@@ -23,7 +23,7 @@ public class IncidentManager
 		if (ZooSection.instance == null) {
 			return;
 		}
-		secondsUntilCheckIncident -= Time.deltaTime * Config.ACCOUNTANT_TIME_MULTIPLIER;
+		secondsUntilCheckIncident -= (float)(Time.deltaTime * Config.ACCOUNTANT_TIME_MULTIPLIER);
 		if (currentIncident == null && secondsUntilCheckIncident <= 0) {
 			secondsUntilCheckIncident = 15;
 

@@ -15,7 +15,7 @@ public class InfoManager
 			return;
 		}
     
-		secondsUntilCheckInfo -= Time.deltaTime * Config.ACCOUNTANT_TIME_MULTIPLIER;
+		secondsUntilCheckInfo -= (float)(Time.deltaTime * Config.ACCOUNTANT_TIME_MULTIPLIER);
 		if (secondsUntilCheckInfo <= 0) {
 			secondsUntilCheckInfo = 60;
 			

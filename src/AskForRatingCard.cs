@@ -1,0 +1,6 @@
+/// <summary>
+/// Asks the player to rate the game.
+/// </summary>
+public class AskForRatingCard : Card
+{
+}

@@ -1,0 +1,152 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The hidden bus mini-game: the bus drives in the live lanes under the oncoming ones, a tap above
+/// or below it changes lane, every car left behind counts, and running into a car ends the run,
+/// submits the count and goes back to the zoo.
+/// </summary>
+public class BusGame : Section, FMultiTouchableInterface
+{
+	public static BusGame instance;
+	/// <summary>
+	/// This frame's step in 60ths of a second, the unit of the cars' and the bus's speeds.
+	/// </summary>
+	public static float fullDeltaTime;
+
+	public float speed = 2f;
+	public List<LiveCar> liveCars = new List<LiveCar>();
+	public int carsPassed;
+	public bool isFunky;
+	public bool isGameOver;
+
+	private List<LiveLane> _liveLanes = new List<LiveLane>();
+	private List<WrongLane> _wrongLanes = new List<WrongLane>();
+	private FSprite _bus;
+	private int _busLane = 1;
+	private DualLabel _scoreLabel;
+	private float _timeUntilEnd = 2.5f;
+
+	public BusGame() : base(SectionType.Bus)
+	{
+		instance = this;
+		isFunky = Core.zooData.CheckIfFunky();
+
+		// The road's x is the lanes' 0, the screen's left edge.
+		FContainer road = new FContainer();
+		AddChild(road);
+		road.x = -BusConfig.WIDTH / 2;
+		for (int i = 0; i < BusConfig.LIVE_LANES + BusConfig.WRONG_LANES; i++)
+		{
+			if (i < BusConfig.LIVE_LANES)
+			{
+				LiveLane lane = new LiveLane(i, GetLaneY(i), road);
+				lane.Start();
+				lane.isOpen = false;
+				_liveLanes.Add(lane);
+			}
+			else
+			{
+				_wrongLanes.Add(new WrongLane(i, GetLaneY(i), road));
+			}
+		}
+
+		road.AddChild(_bus = new FSprite(isFunky ? "Bus/funky_bus" : "Bus/bus"));
+		_bus.SetPosition(BusConfig.BUS_LEFT_X + BusConfig.BUS_WIDTH / 2, GetLaneY(_busLane));
+
+		AddChild(_scoreLabel = new DualLabel(DZFonts.MEDIUM_BOLD, "CARS PASSED: 0"));
+		_scoreLabel.y = GetLaneY(BusConfig.LIVE_LANES + BusConfig.WRONG_LANES) + 10;
+
+		ListenForUpdate(HandleUpdate);
+		EnableMultiTouch();
+	}
+
+	public static FSprite GetRandomCarSprite()
+	{
+		return new FSprite("Bus/car" + RXRandom.Range(0, 6));
+	}
+
+	private float GetLaneY(int index)
+	{
+		return (index - BusConfig.LIVE_LANES) * BusConfig.LANE_HEIGHT;
+	}
+
+	public void HandleCarPassed()
+	{
+		carsPassed++;
+		_scoreLabel.text = "CARS PASSED: " + carsPassed;
+	}
+
+	private void HandleUpdate()
+	{
+		fullDeltaTime = Time.deltaTime * 60f;
+		foreach (LiveLane lane in _liveLanes)
+		{
+			lane.Advance();
+		}
+		foreach (WrongLane lane in _wrongLanes)
+		{
+			lane.Advance();
+		}
+		_bus.y += (GetLaneY(_busLane) - _bus.y) * Mathf.Min(1f, Time.deltaTime * 15f);
+
+		if (isGameOver)
+		{
+			_timeUntilEnd -= Time.deltaTime;
+			if (_timeUntilEnd <= 0)
+			{
+				_timeUntilEnd = float.MaxValue;
+				Core.sectionManager.ShowSection(SectionType.Zoo);
+			}
+			return;
+		}
+
+		speed += Time.deltaTime * 0.01f;
+		foreach (LiveCar car in liveCars)
+		{
+			if (car.lane.index == _busLane && Mathf.Abs(car.x - _bus.x) < BusConfig.BUS_WIDTH / 2 + 8)
+			{
+				Crash(car);
+				return;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The bus stops, so the lanes' later cars come from behind and pass it.
+	/// </summary>
+	private void Crash(LiveCar car)
+	{
+		car.Explode();
+		isGameOver = true;
+		speed = 0;
+		foreach (LiveLane lane in _liveLanes)
+		{
+			lane.isGameOver = true;
+		}
+		Vector2 pos = Core.sectionEffectManager.OtherToLocal(_bus, Vector2.zero);
+		Core.sectionEffectManager.ShowParticleBurst(pos.x, pos.y, 40, "Extra/Particle_Star", Color.red);
+		_scoreLabel.text = "CRASH! " + carsPassed + " CAR" + carsPassed.PluralS().ToUpper() + " PASSED";
+
+		if (isFunky)
+		{
+			LeaderboardManager.SubmitFunkyCarsPassed(carsPassed);
+		}
+		else
+		{
+			LeaderboardManager.SubmitCarsPassed(carsPassed);
+		}
+	}
+
+	public void HandleMultiTouch(FTouch[] touches)
+	{
+		foreach (FTouch touch in touches)
+		{
+			if (touch.phase == TouchPhase.Began && !isGameOver)
+			{
+				int step = GetLocalTouchPosition(touch).y > _bus.y ? 1 : -1;
+				_busLane = Mathf.Clamp(_busLane + step, 0, BusConfig.LIVE_LANES - 1);
+			}
+		}
+	}
+}

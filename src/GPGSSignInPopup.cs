@@ -1,0 +1,12 @@
+/// <summary>
+/// Explains that an area (high scores, achievements, cloud services) needs a Google Play Games
+/// sign-in, and signs in on Ok.
+/// </summary>
+public class GPGSSignInPopup : AlertPopup
+{
+	public GPGSSignInPopup(string area) : base("Sign in", "Sign in with Google Play\nGames to use " + area + ".", 120, true)
+	{
+		okButton.mainLabel.text = "Sign in";
+		okButton.SignalTap += (b) => LeaderboardManager.Authenticate();
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Minimap cell for the office, helipad or entrance lot.
+/// </summary>
+public class GeneralPlot : Plot
+{
+	public GeneralPlot(LotData lotData, int index) : base(lotData, index)
+	{
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// How an animal hops: distance per jump and speed, in points.
+/// </summary>
+public class HopperConfig
+{
+	public float jumpDistance = 12f;
+	public float baseSpeed = 40f;
+}

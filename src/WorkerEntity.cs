@@ -1,0 +1,16 @@
+/// <summary>
+/// A worker standing in a lot; it speaks in MooBubbles.
+/// </summary>
+public class WorkerEntity : SpriteEntity
+{
+	public enum WorkerType
+	{
+		Helipad,
+		Construction
+	}
+
+	public WorkerEntity(EntityArea entityArea, float startX, float startY, WorkerType workerType) : base("Workers/" + workerType, "Extra/animal_shadow", entityArea, startX, startY)
+	{
+		Update();
+	}
+}

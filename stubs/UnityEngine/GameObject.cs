@@ -1,0 +1,37 @@
+// Stand-in for Unity's GameObject: a named holder of components; the engine keeps the live ones in creation order.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class GameObject : Object
+	{
+		internal static List<GameObject> live = new List<GameObject>();
+		internal List<Component> components = new List<Component>();
+		public string name;
+
+		public GameObject(string name)
+		{
+			this.name = name;
+			live.Add(this);
+		}
+
+		public T AddComponent<T>() where T : Component, new()
+		{
+			T component = new T();
+			component.gameObject = this;
+			components.Add(component);
+			MonoBehaviour behaviour = component as MonoBehaviour;
+			if (behaviour != null) behaviour.Send("Awake");
+			return component;
+		}
+
+		public T GetComponent<T>() where T : Component
+		{
+			foreach (Component c in components)
+			{
+				if (c is T) return (T)c;
+			}
+			return null;
+		}
+	}
+}
