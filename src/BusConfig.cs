@@ -7,7 +7,7 @@ public class BusConfig
 	public static float BUS_LEFT_X;
 	public static float BUS_WIDTH = 36;
 	public static float LANE_HEIGHT = 22;
-	public static int LIVE_LANES = 3;
+	public static int LIVE_LANES = 4;
 	public static int WRONG_LANES = 2;
 
 	/// <summary>

@@ -14,7 +14,7 @@ public class BusGame : Section, FMultiTouchableInterface
 	/// </summary>
 	public static float fullDeltaTime;
 
-	public float speed = 2f;
+	public float speed = 2.5f;
 	public List<LiveCar> liveCars = new List<LiveCar>();
 	public int carsPassed;
 	public bool isFunky;
@@ -23,9 +23,10 @@ public class BusGame : Section, FMultiTouchableInterface
 	private List<LiveLane> _liveLanes = new List<LiveLane>();
 	private List<WrongLane> _wrongLanes = new List<WrongLane>();
 	private FSprite _bus;
-	private int _busLane = 1;
+	private int _busLane = 2;
 	private DualLabel _scoreLabel;
 	private float _timeUntilEnd = 2.5f;
+	private float _timeUntilLaneChange = 4f;
 
 	public BusGame() : base(SectionType.Bus)
 	{
@@ -42,7 +43,7 @@ public class BusGame : Section, FMultiTouchableInterface
 			{
 				LiveLane lane = new LiveLane(i, GetLaneY(i), road);
 				lane.Start();
-				lane.isOpen = false;
+				lane.isOpen = i == _busLane;
 				_liveLanes.Add(lane);
 			}
 			else
@@ -102,9 +103,20 @@ public class BusGame : Section, FMultiTouchableInterface
 		}
 
 		speed += Time.deltaTime * 0.01f;
+		// One live lane at a time makes no new cars, so there is always a way through.
+		_timeUntilLaneChange -= Time.deltaTime;
+		if (_timeUntilLaneChange <= 0)
+		{
+			_timeUntilLaneChange = 4f;
+			int openIndex = RXRandom.Int(BusConfig.LIVE_LANES);
+			foreach (LiveLane lane in _liveLanes)
+			{
+				lane.isOpen = lane.index == openIndex;
+			}
+		}
 		foreach (LiveCar car in liveCars)
 		{
-			if (car.lane.index == _busLane && Mathf.Abs(car.x - _bus.x) < BusConfig.BUS_WIDTH / 2 + 8)
+			if (car.lane.index == _busLane && Mathf.Abs(car.x - _bus.x) < BusConfig.BUS_WIDTH / 2 + 4)
 			{
 				Crash(car);
 				return;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -58,8 +57,8 @@ public class Core : FContainer
 		globalDataManager = new DataManager("global", playerData = new PlayerData(), zooData = new ZooData(), statsData = new StatsData());
 		globalDataManager.shouldSaveToCloud = true;
 		localDataManager = new DataManager("local", settingsData = new SettingsData());
-		Load(globalDataManager);
-		Load(localDataManager);
+		globalDataManager.LoadDataFromFile();
+		localDataManager.LoadDataFromFile();
 
 		accountant = new Accountant();
 		accountant.Init();
@@ -81,20 +80,6 @@ public class Core : FContainer
 
 		StartFromData();
 		ListenForUpdate(HandleUpdate);
-	}
-
-	/// <summary>
-	/// A file that cannot be read gives defaults, as an unreadable one does in DataManager.
-	/// </summary>
-	private static void Load(DataManager dataManager)
-	{
-		try {
-			dataManager.LoadDataFromFile();
-		} catch (Exception e) {
-			DZDebug.Log("bad save " + dataManager.slug + ": " + e.Message);
-			dataManager.wasDataCorrupt = true;
-			dataManager.LoadDataFromString(string.Empty);
-		}
 	}
 
 	/// <summary>
@@ -159,8 +144,8 @@ public class Core : FContainer
 	/// </summary>
 	public static void ReloadAndRefresh()
 	{
-		Load(globalDataManager);
-		Load(localDataManager);
+		globalDataManager.LoadDataFromFile();
+		localDataManager.LoadDataFromFile();
 		Refresh();
 	}
 
