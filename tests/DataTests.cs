@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -9,7 +10,11 @@ public class DataTests
 	{
 		string folder = TestData.NewFolder();
 		Host.Start(folder);
+		AnimalData animal = Core.animalPedia.regions[0].animalDatas[0];
+		Core.zooData.AddAnimalToZoo(animal);
+		Core.zooData.AddAnimalToZoo(animal);
 		Core.playerData.coins = 1234;
+		Core.playerData.currentRegion = Core.animalPedia.regions[1];
 		Core.playerData.tutorialAccounts.Set("FiveAnimal", 1);
 		Core.settingsData.musicOn = false;
 		Core.instance.SaveAllData();
@@ -17,8 +22,12 @@ public class DataTests
 		Host.Start(folder);
 
 		Assert.Equal(1234, Core.playerData.coins);
+		Assert.Same(Core.animalPedia.regions[1], Core.playerData.currentRegion);
 		Assert.Equal(1, Core.playerData.tutorialAccounts.Get("FiveAnimal"));
 		Assert.False(Core.settingsData.musicOn);
+		PenData pen = Assert.Single(Core.zooData.penDatas);
+		Assert.Equal(animal.slug, pen.animalData.slug);
+		Assert.Equal(2, pen.count);
 		Assert.False(Core.globalDataManager.wasDataCorrupt);
 	}
 
@@ -33,5 +42,98 @@ public class DataTests
 		Assert.True(Core.globalDataManager.wasDataCorrupt);
 		Assert.Equal(200, Core.playerData.coins);
 		Assert.Equal(0, Core.playerData.tutorialAccounts.Get("FiveAnimal"));
+	}
+
+	[Fact]
+	public void AwakePenEarnsCoinsUntilItFallsAsleep()
+	{
+		Host.Start(TestData.NewFolder());
+		AnimalData animal = Core.animalPedia.regions[0].animalDatas[0];
+		animal.SetCoins(30);
+		Core.zooData.AddAnimalToZoo(animal);
+		PenData pen = Core.zooData.penDatas[0];
+		pen.buildTimer.ticksLeft = 0;
+		pen.awakeTimer.ticksLeft = 3 * TimeSpan.TicksPerMinute;
+		int coins = Core.playerData.coins;
+		int earned = Core.statsData.totalCoinsEarned;
+
+		Core.playerData.ticks -= 2 * TimeSpan.TicksPerMinute;
+		Host.Frame();
+		Assert.Equal(coins + 60, Core.playerData.coins);
+		Assert.Equal(earned + 60, Core.statsData.totalCoinsEarned);
+		Assert.Equal(PenMode.Normal, pen.penMode);
+
+		Core.playerData.ticks -= 10 * TimeSpan.TicksPerMinute;
+		Host.Frame();
+		Assert.Equal(coins + 90, Core.playerData.coins);
+		Assert.Equal(PenMode.Sleeping, pen.penMode);
+
+		Core.playerData.ticks -= 4 * TimeSpan.TicksPerMinute;
+		Host.Frame();
+		Assert.Equal(coins + 90, Core.playerData.coins);
+	}
+
+	[Fact]
+	public void PenBuildsBeforeItEarns()
+	{
+		Host.Start(TestData.NewFolder());
+		AnimalData animal = Core.animalPedia.regions[0].animalDatas[0];
+		Core.zooData.AddAnimalToZoo(animal);
+		PenData pen = Core.zooData.penDatas[0];
+		int coins = Core.playerData.coins;
+
+		Core.playerData.ticks -= animal.buildTicks / 2;
+		Host.Frame();
+
+		Assert.Equal(PenMode.Building, pen.penMode);
+		Assert.Equal(coins, Core.playerData.coins);
+	}
+
+	[Fact]
+	public void RemovingTheLastAnimalsTakesThePenAway()
+	{
+		Host.Start(TestData.NewFolder());
+		AnimalData animal = Core.animalPedia.regions[0].animalDatas[0];
+		Core.zooData.AddAnimalToZoo(animal);
+		Core.zooData.AddAnimalToZoo(animal);
+		PenData pen = Core.zooData.penDatas[0];
+
+		Core.zooData.RemoveAnimalFromPen(pen, 1);
+		Assert.Equal(1, Core.zooData.GetZooAnimalCount());
+		Core.zooData.RemoveAnimalFromPen(pen, 1);
+		Assert.Empty(Core.zooData.penDatas);
+		Assert.Null(Core.zooData.GetPenForAnimal(animal));
+	}
+
+	[Fact]
+	public void ResetStartsOver()
+	{
+		string folder = TestData.NewFolder();
+		Host.Start(folder);
+		Core.zooData.AddAnimalToZoo(Core.animalPedia.regions[0].animalDatas[0]);
+		Core.playerData.coins = 5;
+		Core.instance.SaveAllData();
+
+		Core.globalDataManager.Clear();
+		Core.localDataManager.Clear();
+		Core.ReloadAndRefresh();
+
+		Assert.Equal(200, Core.playerData.coins);
+		Assert.Empty(Core.zooData.penDatas);
+		Assert.IsType<ZooSection>(Core.sectionManager.currentSection);
+	}
+
+	[Fact]
+	public void PatternBookBoughtStaysBoughtAfterARestart()
+	{
+		string folder = TestData.NewFolder();
+		Host.Start(folder);
+		StoreManager.SetZoopediaPurchased(true);
+		Core.instance.SaveAllData();
+
+		Host.Start(folder);
+
+		Assert.Equal(1, Core.playerData.zoopediaPurchased);
+		Assert.True(StoreManager.ZoopediaPurchased);
 	}
 }

@@ -17,4 +17,21 @@ public class StartTests
 		Assert.Equal(-92, Config.LOT_Y);
 		Assert.Equal(150, Config.POPUP_WIDTH);
 	}
+
+	[Fact]
+	public void FirstRunStartsWithDefaultsInTheZoo()
+	{
+		Host.Start(TestData.NewFolder());
+
+		Assert.NotNull(Core.instance);
+		Assert.IsType<ZooSection>(Core.sectionManager.currentSection);
+		Assert.Empty(Core.zooData.penDatas);
+		Assert.Null(Core.playerData.currentRegion);
+		Assert.InRange(Core.playerData.incidentTimer.ticksLeft, Config.INITIAL_INCIDENT_DELAY - System.TimeSpan.TicksPerSecond, Config.INITIAL_INCIDENT_DELAY);
+		Assert.True(Core.settingsData.sfxOn && Core.settingsData.musicOn);
+		Assert.True(Core.settingsData.shouldShowFirstAnimalSleepNotification && Core.settingsData.shouldShowAllAnimalsSleepNotification);
+		Assert.False(Core.settingsData.toddlerModeOn);
+		Assert.Equal(8, Core.animalPedia.regions.Count);
+		Assert.Equal("Farm", Core.animalPedia.regions[0].slug);
+	}
 }
