@@ -18,6 +18,7 @@ public class Blocker
 		_alpha = alpha;
 		_button = new FSliceButton(Futile.screen.width, Futile.screen.height, "Box", "Box");
 		_button.sprite.color = Color.black;
+		_button.alpha = 0;
 		_button.SignalRelease += (b) => {
 			if(SignalRelease != null) SignalRelease(b);
 		};

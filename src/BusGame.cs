@@ -19,13 +19,12 @@ public class BusGame : Section, FMultiTouchableInterface
 	public int carsPassed;
 	public bool isFunky;
 	public bool isGameOver;
+	public int busLane = 2;
 
 	private List<LiveLane> _liveLanes = new List<LiveLane>();
 	private List<WrongLane> _wrongLanes = new List<WrongLane>();
 	private FSprite _bus;
-	private int _busLane = 2;
 	private DualLabel _scoreLabel;
-	private float _timeUntilEnd = 2.5f;
 	private float _timeUntilLaneChange = 4f;
 
 	public BusGame() : base(SectionType.Bus)
@@ -42,8 +41,7 @@ public class BusGame : Section, FMultiTouchableInterface
 			if (i < BusConfig.LIVE_LANES)
 			{
 				LiveLane lane = new LiveLane(i, GetLaneY(i), road);
-				lane.Start();
-				lane.isOpen = i == _busLane;
+				lane.isOpen = i == busLane;
 				_liveLanes.Add(lane);
 			}
 			else
@@ -53,7 +51,7 @@ public class BusGame : Section, FMultiTouchableInterface
 		}
 
 		road.AddChild(_bus = new FSprite(isFunky ? "Bus/funky_bus" : "Bus/bus"));
-		_bus.SetPosition(BusConfig.BUS_LEFT_X + BusConfig.BUS_WIDTH / 2, GetLaneY(_busLane));
+		_bus.SetPosition(BusConfig.BUS_LEFT_X + BusConfig.BUS_WIDTH / 2, GetLaneY(busLane));
 
 		AddChild(_scoreLabel = new DualLabel(DZFonts.MEDIUM_BOLD, "CARS PASSED: 0"));
 		_scoreLabel.y = GetLaneY(BusConfig.LIVE_LANES + BusConfig.WRONG_LANES) + 10;
@@ -83,27 +81,34 @@ public class BusGame : Section, FMultiTouchableInterface
 		fullDeltaTime = Time.deltaTime * 60f;
 		foreach (LiveLane lane in _liveLanes)
 		{
+			lane.Start();
 			lane.Advance();
 		}
 		foreach (WrongLane lane in _wrongLanes)
 		{
 			lane.Advance();
 		}
-		_bus.y += (GetLaneY(_busLane) - _bus.y) * Mathf.Min(1f, Time.deltaTime * 15f);
+		_bus.y += (GetLaneY(busLane) - _bus.y) * Mathf.Min(1f, Time.deltaTime * 15f);
 
+		// After the crash the bus stands, and the cars that come from behind in its lane run into it.
+		foreach (LiveCar car in liveCars)
+		{
+			if (!car.hasExploded && car.lane.index == busLane && Mathf.Abs(car.x - _bus.x) < BusConfig.BUS_WIDTH / 2 + 4)
+			{
+				car.Explode();
+				if (!isGameOver)
+				{
+					Crash();
+				}
+			}
+		}
 		if (isGameOver)
 		{
-			_timeUntilEnd -= Time.deltaTime;
-			if (_timeUntilEnd <= 0)
-			{
-				_timeUntilEnd = float.MaxValue;
-				Core.sectionManager.ShowSection(SectionType.Zoo);
-			}
 			return;
 		}
-
 		speed += Time.deltaTime * 0.01f;
-		// One live lane at a time makes no new cars, so there is always a way through.
+		// One live lane at a time makes no new cars. The lane that closes waits a second first, so
+		// the bus can reach the open one once its last cars have passed.
 		_timeUntilLaneChange -= Time.deltaTime;
 		if (_timeUntilLaneChange <= 0)
 		{
@@ -111,25 +116,20 @@ public class BusGame : Section, FMultiTouchableInterface
 			int openIndex = RXRandom.Int(BusConfig.LIVE_LANES);
 			foreach (LiveLane lane in _liveLanes)
 			{
+				if (lane.isOpen)
+				{
+					lane.timeUntilNextCar = 1f;
+				}
 				lane.isOpen = lane.index == openIndex;
-			}
-		}
-		foreach (LiveCar car in liveCars)
-		{
-			if (car.lane.index == _busLane && Mathf.Abs(car.x - _bus.x) < BusConfig.BUS_WIDTH / 2 + 4)
-			{
-				Crash(car);
-				return;
 			}
 		}
 	}
 
 	/// <summary>
-	/// The bus stops, so the lanes' later cars come from behind and pass it.
+	/// The bus stops, so the lanes' later cars come from behind; the zoo comes back 4 s later.
 	/// </summary>
-	private void Crash(LiveCar car)
+	private void Crash()
 	{
-		car.Explode();
 		isGameOver = true;
 		speed = 0;
 		foreach (LiveLane lane in _liveLanes)
@@ -148,6 +148,7 @@ public class BusGame : Section, FMultiTouchableInterface
 		{
 			LeaderboardManager.SubmitCarsPassed(carsPassed);
 		}
+		Core.sectionManager.ShowSection(SectionType.Zoo, null, 4f);
 	}
 
 	public void HandleMultiTouch(FTouch[] touches)
@@ -157,7 +158,7 @@ public class BusGame : Section, FMultiTouchableInterface
 			if (touch.phase == TouchPhase.Began && !isGameOver)
 			{
 				int step = GetLocalTouchPosition(touch).y > _bus.y ? 1 : -1;
-				_busLane = Mathf.Clamp(_busLane + step, 0, BusConfig.LIVE_LANES - 1);
+				busLane = Mathf.Clamp(busLane + step, 0, BusConfig.LIVE_LANES - 1);
 			}
 		}
 	}

@@ -1,17 +1,40 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Keeps the zoo's cards. isNew is true for events that just happened in play and false for ones
-/// raised at load or setup.
+/// The zoo's cards, one under another at the top left, shown while the zoo section is (whose start
+/// it also tells the tutor). A card with the key of one already there takes its place; others slide
+/// in on top when isNew (just happened), or join at the bottom. Cards that no longer apply are
+/// dropped every frame; only the first few are on screen.
 /// </summary>
 public class CardManager : FContainer
 {
+	private const int MAX_SHOWN = 5;
+
 	public List<Card> cards = new List<Card>();
+
+	private Section _section;
+
+	public CardManager()
+	{
+		ListenForUpdate(HandleUpdate);
+	}
 
 	public void AddCard(Card card, bool isNew = true)
 	{
-		cards.Add(card);
-		AddChild(card);
+		float x = -Config.HALF_WIDTH + Card.WIDTH / 2 + 4;
+		int index = cards.FindIndex(c => c.key == card.key);
+		if (index >= 0) {
+			cards[index].RemoveFromContainer();
+			cards[index] = card;
+		} else if (isNew) {
+			cards.Insert(0, card);
+			card.x = -Config.WIDTH;
+			Go.to(card, 0.4f, new TweenConfig().x(x).backOut());
+			return;
+		} else {
+			cards.Add(card);
+		}
+		card.x = x;
 	}
 
 	/// <summary>
@@ -19,9 +42,28 @@ public class CardManager : FContainer
 	/// </summary>
 	public void DoValidCheck()
 	{
-		foreach (Card card in cards.FindAll(c => !c.IsValid())) {
-			cards.Remove(card);
+		cards.RemoveAll(card => {
+			if (card.IsValid()) return false;
 			card.RemoveFromContainer();
+			return true;
+		});
+	}
+
+	private void HandleUpdate()
+	{
+		Section section = Core.sectionManager.currentSection;
+		if (section != _section && (_section = section) is ZooSection) {
+			Core.tutor.HandleZooSectionStart();
+		}
+		isVisible = section is ZooSection;
+		DoValidCheck();
+		for (int i = 0; i < cards.Count; i++) {
+			if (i >= MAX_SHOWN) {
+				cards[i].RemoveFromContainer();
+			} else {
+				if (cards[i].container == null) AddChild(cards[i]);
+				cards[i].y = Config.HALF_HEIGHT - Config.TOAST_HEIGHT - Card.HEIGHT / 2 - i * (Card.HEIGHT + 2);
+			}
 		}
 	}
 }

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Cloud save for a signed-in player: save now, load the best save of another device, delete all saves.
 /// </summary>
@@ -24,8 +22,7 @@ public class CloudPopup : Popup
 		};
 
 		_buttons[0].SignalTap += (b) => {
-			Core.cloudManager.Save(Core.globalDataManager.slug, Core.globalDataManager.GetSaveDataString());
-			Core.cloudManager.SaveSummary();
+			Core.globalDataManager.SaveDataToFile();
 			Report("Saved!", "Your zoo is saved\nto the cloud.");
 		};
 		_buttons[1].SignalTap += (b) => {
@@ -36,7 +33,7 @@ public class CloudPopup : Popup
 				return;
 			}
 			best.Load();
-			Report("Loaded!", "Loaded the save from\n" + best.deviceName + ".");
+			Report("Loaded!", "Loaded the save from\n" + best.deviceName + ":\n" + best.summary.animalsInZoo + " animals, " + best.summary.animalsFreed + " freed.");
 		};
 		_buttons[2].SignalTap += (b) => {
 			Core.cloudManager.DeleteAllSaves();
@@ -56,7 +53,7 @@ public class CloudPopup : Popup
 
 	private void Report(string title, string message)
 	{
-		Core.popupManager.CloseThenShowPopup(new AlertPopup(title, message, 120, false));
+		manager.CloseThenShowPopup(new AlertPopup(title, message, 120, false));
 	}
 
 	public override void Disable()

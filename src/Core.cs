@@ -68,15 +68,18 @@ public class Core : FContainer
 		incidentManager = new IncidentManager();
 		tutor = new Tutor();
 
+		// Made first: the bar's buttons burst their tap effects over it.
+		popupEffectManager = new EffectManager();
 		AddChild(backgroundStage = new FContainer());
 		AddChild(sectionManager = new SectionManager());
 		AddChild(cardManager = new CardManager());
 		AddChild(sectionEffectManager = new EffectManager());
 		AddChild(toastManager = new ToastManager());
+		AddChild(new NavBar());
 		AddChild(panelManager = new PanelManager());
 		AddChild(popupManager = new PopupManager(true));
 		AddChild(storePopupManager = new PopupManager(false));
-		AddChild(popupEffectManager = new EffectManager());
+		AddChild(popupEffectManager);
 
 		StartFromData();
 		ListenForUpdate(HandleUpdate);

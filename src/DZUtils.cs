@@ -104,12 +104,23 @@ public class DZUtils
 
 	public static void ShowNeedsCoins()
 	{
-		Core.storePopupManager.ShowPopup(new StoreAlertPopup("Not Enough Coins", "You need more coins\nfor that!", 90, false));
+		ShowNeeds("Not Enough Coins", "You need more coins\nfor that!");
 	}
 
 	public static void ShowNeedsBux()
 	{
-		Core.storePopupManager.ShowPopup(new StoreAlertPopup("Not Enough Bux", "You need more DiscoBux\nfor that!", 90, false));
+		ShowNeeds("Not Enough Bux", "You need more DiscoBux\nfor that!");
+	}
+
+	/// <summary>
+	/// Cancel closes; the other button, relabelled Store, closes and opens the store.
+	/// </summary>
+	private static void ShowNeeds(string title, string message)
+	{
+		StoreAlertPopup popup = new StoreAlertPopup(title, message, 90, true);
+		popup.okButton.mainLabel.text = "Store";
+		popup.okButton.SignalTap += (b) => ShowStore();
+		Core.storePopupManager.ShowPopup(popup);
 	}
 
 	public static void ShowStore()

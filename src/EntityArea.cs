@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
 /// Holds entities in four layers (back, shadows, y-sorted, front), updates those that asked for
-/// it, keeps the rects that block walking, and passes zoo mode changes on to its entities.
+/// it, keeps the rects that block walking, and passes the zoo and pen modes on to its entities,
+/// also to those added later.
 /// </summary>
 public class EntityArea : FContainer
 {
@@ -16,11 +18,16 @@ public class EntityArea : FContainer
 
 	public List<Entity> entitiesToUpdate = new List<Entity>();
 
+	/// <summary>
+	/// Where the area sits in the zoo's world (the disco container's space).
+	/// </summary>
 	public float worldX;
 	public float worldY;
 
 	private List<Entity> _entities = new List<Entity>();
 	private List<RXRect> _blockingRects = new List<RXRect>();
+	private ZooMode _zooMode;
+	private PenMode _penMode = PenMode.Normal;
 
 	public EntityArea()
 	{
@@ -31,15 +38,11 @@ public class EntityArea : FContainer
 		ListenForUpdate(HandleUpdate);
 	}
 
-	public bool isOnStage
-	{
-		get { return stage != null; }
-	}
-
 	public void AddEntity(Entity entity)
 	{
 		_entities.Add(entity);
 		entity.HandleAdded();
+		entity.GoToMode(_zooMode, _penMode, 0);
 	}
 
 	public void RemoveEntity(Entity entity)
@@ -64,20 +67,39 @@ public class EntityArea : FContainer
 		return _blockingRects.Exists(rect => rect.Contains(point));
 	}
 
+	/// <summary>
+	/// Outside a pen the entities dance along with a disco.
+	/// </summary>
 	public void GoToMode(ZooMode zooMode, float duration)
 	{
-		foreach (Entity entity in _entities) {
-			entity.GoToMode(zooMode, PenMode.Normal, duration);
+		GoToMode(zooMode, zooMode == ZooMode.Disco ? PenMode.Discoing : PenMode.Normal, duration);
+	}
+
+	public void GoToMode(ZooMode zooMode, PenMode penMode, float duration)
+	{
+		_zooMode = zooMode;
+		_penMode = penMode;
+		foreach (Entity entity in _entities.ToArray()) {
+			entity.GoToMode(zooMode, penMode, duration);
 		}
 	}
 
 	/// <summary>
-	/// Goes over a copy, as entities may remove themselves while updating.
+	/// Goes over a copy, as entities may remove themselves while updating; then draws the lower
+	/// (nearer) entities over the higher ones.
 	/// </summary>
 	private void HandleUpdate()
 	{
 		foreach (Entity entity in entitiesToUpdate.ToArray()) {
 			entity.Update();
+		}
+		FNode[] nodes = new FNode[sortYContainer.GetChildCount()];
+		for (int i = 0; i < nodes.Length; i++) {
+			nodes[i] = sortYContainer.GetChildAt(i);
+		}
+		int index = 0;
+		foreach (FNode node in nodes.OrderByDescending(n => n.y)) {
+			sortYContainer.AddChildAtIndex(node, index++);
 		}
 	}
 }

@@ -1,9 +1,12 @@
 /// <summary>
-/// Shows how many of a region's animals were freed.
+/// Lists how many of each of a region's animals were freed and the trophy that earned.
 /// </summary>
 public class FreedomProgressPopup : AlertPopup
 {
-	public FreedomProgressPopup(RegionData region) : base(region.title, "You have freed\n" + Core.zooData.GetFreedCountForRegion(region) + " animals here.", 100, false)
+	public FreedomProgressPopup(RegionData region) : base(region.title + " Freedom", string.Join("\n", region.animalDatas.ConvertAll(animal => {
+		TrophyType trophy = TrophyType.GetTrophyTypeForFreedCount(animal.GetFreedCount());
+		return animal.title + ": " + animal.GetFreedCount() + " freed" + (trophy == TrophyType.Pedestal ? string.Empty : ", " + trophy.name);
+	})), 60 + 10 * region.animalDatas.Count, false)
 	{
 	}
 }

@@ -4,7 +4,7 @@
 /// </summary>
 public class GPGSSignInPopup : AlertPopup
 {
-	public GPGSSignInPopup(string area) : base("Sign in", "Sign in with Google Play\nGames to use " + area + ".", 120, true)
+	public GPGSSignInPopup(string area) : base("Google Play Games", "Sign in to Google Play\nGames to use " + area + ".", 120, true)
 	{
 		okButton.mainLabel.text = "Sign in";
 		okButton.SignalTap += (b) => LeaderboardManager.Authenticate();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Shows one panel at a time above the bottom bar, with a close button (and a share button when
-/// the panel asks for one) in the bar's row.
+/// the panel asks for one) in place of the bar's first buttons.
 /// </summary>
 public class PanelManager : FContainer
 {
@@ -15,6 +15,7 @@ public class PanelManager : FContainer
 		CloseOpenPanels();
 		switch(panelType)
 		{
+			case PanelType.MainMenu: _panel = new MainMenu(); break;
 			case PanelType.Options: _panel = new OptionsPanel(); break;
 			case PanelType.Store: _panel = new StorePanel(); break;
 			case PanelType.Stats: _panel = new StatsPanel(); break;
@@ -29,25 +30,19 @@ public class PanelManager : FContainer
 		AddChild(_panel);
 		Go.to(_panel, 0.2f, new TweenConfig().y(top).alpha(1));
 
-		float rowY = -Config.HALF_HEIGHT + Config.NAVBAR_HEIGHT / 2;
-		_closeButton = AddRowButton("Close", SimpleButtonColor.Orange, -Config.HALF_WIDTH + 28, rowY);
+		_closeButton = NavBar.AddButton(this, "Close", SimpleButtonColor.Orange, 0);
+		_closeButton.y = -Config.HALF_HEIGHT + Config.NAVBAR_HEIGHT / 2;
 		_closeButton.SignalTap += (b) => CloseOpenPanels();
 		if(_panel.shouldShowShare)
 		{
 			Panel panel = _panel;
-			_shareButton = AddRowButton("Share", SimpleButtonColor.Pink, -Config.HALF_WIDTH + 82, rowY);
+			_shareButton = NavBar.AddButton(this, "Share", SimpleButtonColor.Pink, 1);
+			_shareButton.y = _closeButton.y;
 			_shareButton.SignalTap += (b) => panel.DoShare();
 		}
 	}
 
-	private SimpleButton AddRowButton(string text, SimpleButtonColor color, float x, float y)
-	{
-		SimpleButton button = new SimpleButton(text, 50, Config.NAVBAR_HEIGHT - 2, color);
-		button.effectManager = Core.popupEffectManager;
-		button.SetPosition(x, y);
-		AddChild(button);
-		return button;
-	}
+	public bool isShowing { get { return _panel != null; } }
 
 	public void CloseOpenPanels()
 	{

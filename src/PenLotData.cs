@@ -17,6 +17,6 @@ public class PenLotData : LotData
 
 	public override Footer CreateFooter()
 	{
-		return new Footer(this);
+		return new PenLotFooter(this);
 	}
 }

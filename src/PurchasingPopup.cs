@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// "Please wait" while a purchase or restore runs; the billing result replaces it, so the backdrop
 /// does not close it.

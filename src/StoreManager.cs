@@ -54,6 +54,7 @@ public class StoreManager
         Unibiller.onPurchaseComplete += onPurchaseComplete;
         Unibiller.onPurchaseFailed += onPurchaseFailed;
         Unibiller.onPurchaseCancelled += onPurchaseCancelled;
+        Unibiller.onPurchaseRefunded += onPurchaseRefunded;
         Unibiller.onTransactionsRestored += onTransactionsRestored;
 
         Unibiller.Initialise();

@@ -7,6 +7,7 @@ public class WhileYouWereAwayPopup : AlertPopup
 
 	public WhileYouWereAwayPopup(int coinsEarned) : base("While you were away", string.Empty, 100, false)
 	{
+		needsCoinsLabel = true;
 		UpdateCoinsEarned(coinsEarned);
 	}
 

@@ -11,6 +11,7 @@ public class WorkerEntity : SpriteEntity
 
 	public WorkerEntity(EntityArea entityArea, float startX, float startY, WorkerType workerType) : base("Workers/" + workerType, "Extra/animal_shadow", entityArea, startX, startY)
 	{
+		mainSprite.scaleX = RXRandom.Bool() ? -1 : 1;
 		Update();
 	}
 }

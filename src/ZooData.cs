@@ -60,6 +60,7 @@ public class ZooData : ManageableData
 	/// </summary>
 	public void AddAnimalToZoo(AnimalData animal)
 	{
+		LeaderboardManager.SubmitTotalAnimals(GetZooAnimalCount() + 1);
 		PenData penData = GetPenForAnimal(animal);
 		if (penData != null) {
 			penData.count++;

@@ -57,18 +57,18 @@ public class DataTests
 		int coins = Core.playerData.coins;
 		int earned = Core.statsData.totalCoinsEarned;
 
-		Core.playerData.ticks -= 2 * TimeSpan.TicksPerMinute;
+		Core.playerData.ticks = DateTime.UtcNow.Ticks - 2 * TimeSpan.TicksPerMinute;
 		Host.Frame();
 		Assert.Equal(coins + 60, Core.playerData.coins);
 		Assert.Equal(earned + 60, Core.statsData.totalCoinsEarned);
 		Assert.Equal(PenMode.Normal, pen.penMode);
 
-		Core.playerData.ticks -= 10 * TimeSpan.TicksPerMinute;
+		Core.playerData.ticks = DateTime.UtcNow.Ticks - 10 * TimeSpan.TicksPerMinute;
 		Host.Frame();
 		Assert.Equal(coins + 90, Core.playerData.coins);
 		Assert.Equal(PenMode.Sleeping, pen.penMode);
 
-		Core.playerData.ticks -= 4 * TimeSpan.TicksPerMinute;
+		Core.playerData.ticks = DateTime.UtcNow.Ticks - 4 * TimeSpan.TicksPerMinute;
 		Host.Frame();
 		Assert.Equal(coins + 90, Core.playerData.coins);
 	}
@@ -82,7 +82,7 @@ public class DataTests
 		PenData pen = Core.zooData.penDatas[0];
 		int coins = Core.playerData.coins;
 
-		Core.playerData.ticks -= animal.buildTicks / 2;
+		Core.playerData.ticks = DateTime.UtcNow.Ticks - animal.buildTicks / 2;
 		Host.Frame();
 
 		Assert.Equal(PenMode.Building, pen.penMode);

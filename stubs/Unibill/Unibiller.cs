@@ -11,6 +11,7 @@ public static class Unibiller
 	public static event Action<PurchasableItem> onPurchaseComplete;
 	public static event Action<PurchasableItem> onPurchaseFailed;
 	public static event Action<PurchasableItem> onPurchaseCancelled;
+	public static event Action<PurchasableItem> onPurchaseRefunded;
 	public static event Action<bool> onTransactionsRestored;
 
 	public static List<string> Errors = new List<string>();
@@ -27,6 +28,7 @@ public static class Unibiller
 		onPurchaseComplete = Once(onPurchaseComplete);
 		onPurchaseFailed = Once(onPurchaseFailed);
 		onPurchaseCancelled = Once(onPurchaseCancelled);
+		onPurchaseRefunded = Once(onPurchaseRefunded);
 		onTransactionsRestored = Once(onTransactionsRestored);
 
 		string json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "src", "Products.json"));

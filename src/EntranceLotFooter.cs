@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Footer of the entrance: the zoo's welcome, its animal count and its income.
+/// </summary>
+public class EntranceLotFooter : Footer
+{
+	public EntranceLotFooter(EntranceLotData lotData) : base(lotData)
+	{
+		MultiDualLabel logoLabel = new MultiDualLabel();
+		logoLabel.AddLabel(new DualLabel(DZFonts.SMALL, "WELCOME TO", Color.white, Color.black.CloneWithNewAlpha(0.2f)));
+		logoLabel.AddLabel(new DualLabel(DZFonts.SMALL_BOLD, " THE ZOO", Color.white, Color.black.CloneWithNewAlpha(0.2f)));
+		logoLabel.Align(0.5f);
+		logoLabel.y = 21f;
+		AddChild(logoLabel);
+
+		int animalCount = Core.zooData.GetZooAnimalCount();
+		string text = animalCount + " ANIMAL" + animalCount.PluralS().ToUpper() + "   " + Mathf.Round((float)Core.accountant.GetTotalCoinsPerMinute()) + DZFonts.SPACE_COIN + " / MIN";
+		DualLabel statsLabel = new DualLabel(DZFonts.SMALL, text, DZColors.LIGHT_YELLOW, DZColors.TEXT_SHADOW);
+		statsLabel.y = -3f;
+		AddChild(statsLabel);
+	}
+}

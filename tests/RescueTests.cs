@@ -1,0 +1,167 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RescueTests
+{
+	// Starts the game past its first rescue (whose tutorial offers no extra attempts) and opens a
+	// Farm trip on a grid fixed by the seed.
+	static ScratchPage StartTrip(int seed = 3)
+	{
+		Host.Start(TestData.NewFolder());
+		Core.playerData.tutorialAccounts.Set("FirstExplore", 1);
+		RXRandom.PushSeed(seed);
+		Core.sectionManager.ShowSection(SectionType.Explore, Core.animalPedia.regions[0]);
+		RXRandom.PopSeed();
+		Host.Wait(3);
+		return ExploreSection.instance.GetChildAt(ExploreSection.instance.GetChildCount() - 1) as ScratchPage;
+	}
+
+	static void TapCell(ScratchPage page, int col, int row)
+	{
+		Vector2 p = page.grid.chips[row * Config.CHIP_GRID_COLS + col].LocalToGlobal(Vector2.zero);
+		Host.Tap(p.x, p.y);
+	}
+
+	// Uses all but the kept attempts on cells that hide no animal.
+	static void UseAllAttempts(ScratchPage page, int keep = 0)
+	{
+		var animalCells = page.scratchData.tokens.OfType<AnimalToken>().Select(t => t.row * 5 + t.col).ToList();
+		foreach (int i in Enumerable.Range(0, 25).Except(animalCells).Take(page.scratchCount - keep)) TapCell(page, i % 5, i / 5);
+		Host.Wait(1);
+	}
+
+	static bool Shows(string text) => Host.Labels().Any(l => l.text == text);
+
+	[Fact]
+	public void TappingAnAnimalsWholePatternBringsItsRewardAndAddsItToItsPen()
+	{
+		ScratchPage page = StartTrip();
+		AnimalToken first = page.scratchData.tokens.OfType<AnimalToken>().First();
+		Assert.Null(Core.zooData.GetPenForAnimal(first.animal));
+
+		first.connectedTokens.ForEach(t => TapCell(page, t.col, t.row));
+		Host.Wait(2);
+		Assert.True(Shows("YOU RESCUED " + first.animal.titleArticle.ToUpper()));
+
+		Assert.True(Host.TapLabel("ADD TO ZOO"));
+		Host.Wait(1);
+		Assert.False(Shows("ADD TO ZOO"));
+		Assert.Equal(1, Core.zooData.GetPenForAnimal(first.animal).count);
+		Assert.Equal(new List<AnimalData> { first.animal }, page.animalsFound);
+	}
+
+	[Fact]
+	public void FoundCoinsAndBuxGoToTheWalletAndTheTripsTotals()
+	{
+		ScratchPage page = StartTrip();
+		int coins = Core.playerData.coins, bux = Core.playerData.bux;
+		List<CoinToken> found = page.scratchData.tokens.OfType<CoinToken>().Take(3).ToList();
+		found.ForEach(t => TapCell(page, t.col, t.row));
+		Host.Wait(2);
+
+		int value = found.Where(t => t.coinType != CoinType.Bux1).Sum(t => t.coinType.coins);
+		Assert.Equal(coins + value, Core.playerData.coins);
+		Assert.Equal(bux + 1, Core.playerData.bux);
+		Assert.Equal(value, page.coinsCollected);
+		Assert.Equal(1, page.buxCollected);
+		Assert.Equal(Config.SCRATCHES_NORMAL - 3, page.scratchCount);
+	}
+
+	[Fact]
+	public void TapsAfterTheLastAttemptOpenTheOutOfAttemptsPopup()
+	{
+		ScratchPage page = StartTrip();
+		UseAllAttempts(page);
+		Assert.False(Shows("You're out of\nrescue attempts :("));
+
+		TapCell(page, 4, 4);
+		Host.Wait(1);
+		Assert.True(Shows("You're out of\nrescue attempts :("));
+		Assert.Equal(0, page.scratchCount);
+		Assert.False(page.grid.chips[24].hasBeenRevealed);
+	}
+
+	[Fact]
+	public void ATapRightAfterTheLastAttemptFinishesAPatternWaitsForItsReward()
+	{
+		ScratchPage page = StartTrip();
+		AnimalToken first = page.scratchData.tokens.OfType<AnimalToken>().First();
+		UseAllAttempts(page, first.connectedTokens.Count);
+		first.connectedTokens.ForEach(t => TapCell(page, t.col, t.row));
+		TapCell(page, 4, 4);
+		Host.Wait(2);
+
+		Assert.True(Shows("ADD TO ZOO"));
+		Assert.Null(page.ooaPopup);
+	}
+
+	[Fact]
+	public void AttemptsBoughtWithBuxAreAddedAndTheBuxTaken()
+	{
+		ScratchPage page = StartTrip();
+		UseAllAttempts(page);
+		TapCell(page, 4, 4);
+		Host.Wait(1);
+		int bux = Core.playerData.bux += 3;
+
+		Assert.True(Host.TapLabel("Buy 5 more\nattempts"));
+		Host.Wait(1);
+		Assert.Equal(bux - Config.MORE_ATTEMPTS_BUX_COST[0], Core.playerData.bux);
+		Assert.Equal(5, page.scratchCount);
+		Assert.True(Shows("5"));
+		Assert.False(Shows("You're out of\nrescue attempts :("));
+	}
+
+	[Fact]
+	public void BuyingAttemptsWithoutEnoughBuxAddsNone()
+	{
+		ScratchPage page = StartTrip();
+		UseAllAttempts(page);
+		TapCell(page, 4, 4);
+		Host.Wait(1);
+		Core.playerData.bux = 0;
+
+		Assert.True(Host.TapLabel("Buy 5 more\nattempts"));
+		Host.Wait(1);
+		Assert.Equal(0, page.scratchCount);
+		Assert.Equal(0, page.extraAttemptsBought);
+		Assert.NotNull(page.ooaPopup);
+	}
+
+	[Fact]
+	public void GameOversWayBackReturnsToTheZooAtTheHelipad()
+	{
+		ScratchPage page = StartTrip();
+		UseAllAttempts(page);
+		TapCell(page, 4, 4);
+		Host.Wait(1);
+		Assert.True(Host.TapLabel("I'm\ndone"));
+		Host.Wait(4);
+
+		Assert.True(Host.TapLabel("Back to\nthe zoo"));
+		Host.Wait(1);
+		Assert.Null(ExploreSection.instance);
+		Assert.Equal(ZooSection.instance.helipadIndex, ZooSection.instance.GetActiveLotIndex());
+	}
+
+	[Fact]
+	public void EveryTripPlacesItsPatternsInsideTheGridWithoutOverlap()
+	{
+		Host.Start(TestData.NewFolder());
+		foreach (RegionData region in Core.animalPedia.regions) {
+			for (int seed = 0; seed < 20; seed++) {
+				RXRandom.PushSeed(seed);
+				ScratchData data = new ScratchData(region);
+				RXRandom.PopSeed();
+				Assert.Equal(3, data.animals.Count);
+				Assert.Equal(AnimalRarity.Common, data.animals[0].rarity);
+				Assert.Equal(data.tokens.Count, data.tokens.Select(t => t.row * 5 + t.col).Distinct().Count());
+				Assert.All(data.tokens, t => Assert.True(t.col < 5 && t.row < 5));
+				Assert.All(data.animals, a => Assert.Equal(a.tokenPattern.count, data.tokens.OfType<AnimalToken>().Count(t => t.animal == a && t.connectedTokens.Count == a.tokenPattern.count)));
+				Assert.Single(data.tokens.OfType<CoinToken>(), t => t.coinType == CoinType.Bux1);
+			}
+		}
+	}
+}

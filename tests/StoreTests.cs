@@ -1,0 +1,147 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+public class StoreTests
+{
+	static bool Shows(string text)
+	{
+		return Host.Labels().Any(l => l.text.Replace('\n', ' ') == text);
+	}
+
+	static void Tap(string text)
+	{
+		Assert.True(Host.TapLabel(text), text);
+		Host.Wait(1);
+	}
+
+	static void SignIn()
+	{
+		LeaderboardManager.ShowGPGSSignIn("cloud services");
+		Host.Wait(1);
+		Tap("Sign in");
+	}
+
+	static void OpenCloud()
+	{
+		Core.panelManager.ShowPanel(PanelType.Options);
+		Host.Wait(1);
+		Tap("Cloud");
+	}
+
+	[Fact]
+	public void PackBoughtInStoreComesBackCancelled()
+	{
+		Host.Start(TestData.NewFolder());
+		int bux = Core.playerData.bux;
+		DZUtils.ShowStore();
+		Host.Wait(1);
+		Tap("100 $");
+		Assert.True(Shows("Your purchase was cancelled."));
+		Assert.Equal(bux, Core.playerData.bux);
+		Tap("Ok!");
+		Assert.True(Shows("100 $"));
+	}
+
+	[Fact]
+	public void CompletedPurchasesGrantBuxAndThePatternBookStaysBought()
+	{
+		string folder = TestData.NewFolder();
+		Host.Start(folder);
+		int bux = Core.playerData.bux;
+		Unibiller.testCompletesPurchases = true;
+		try
+		{
+			DZUtils.ShowStore();
+			Host.Wait(1);
+			Tap("100 $");
+			Assert.True(Shows("Here are your 100 DiscoBux!"));
+			Assert.Equal(bux + 100, Core.playerData.bux);
+			Tap("Ok!");
+			Tap("Close");
+			Core.storePopupManager.ShowPopup(new BuyZoopediaPopup());
+			Host.Wait(1);
+			Tap("Buy ZooPedia!");
+			Assert.True(Shows("You've unlocked all the animal patterns!"));
+			Host.Quit();
+			Host.Start(folder);
+			Assert.Equal(1, Core.playerData.zoopediaPurchased);
+		}
+		finally
+		{
+			Unibiller.testCompletesPurchases = false;
+			// The bought flag is static and one-way: clear it so later tests start unbought.
+			typeof(StoreManager).GetField("_zoopediaPurchased", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		}
+	}
+
+	[Fact]
+	public void RestoreAnswersComplete()
+	{
+		Host.Start(TestData.NewFolder());
+		Core.panelManager.ShowPanel(PanelType.Options);
+		Host.Wait(1);
+		Tap("Advanced Options");
+		Tap("Restore Purchases");
+		Assert.True(Shows("Restore Complete"));
+	}
+
+	[Fact]
+	public void CloudLoadsTheSaveOfAnotherDeviceWithMoreXp()
+	{
+		string first = TestData.NewFolder();
+		Host.Start(first);
+		OpenCloud();
+		Tap("Sign in");
+		Core.playerData.xp += 500;
+		Core.playerData.bux = 321;
+		OpenCloud();
+		Tap("Save Now");
+		Assert.True(Shows("Saved!"));
+		Tap("Ok!");
+		OpenCloud();
+		Tap("Load Best Save");
+		Assert.True(Shows("No save found"));
+
+		string second = TestData.NewFolder();
+		File.Copy(Path.Combine(first, "cloud.json"), Path.Combine(second, "cloud.json"));
+		Host.Start(second);
+		SignIn();
+		OpenCloud();
+		Tap("Load Best Save");
+		Assert.True(Shows("Loaded!"));
+		Assert.Equal(321, Core.playerData.bux);
+	}
+
+	[Fact]
+	public void HighScoresAskToSignInFirstThenOpen()
+	{
+		Host.Start(TestData.NewFolder());
+		int shown = PlayGamesPlatform.shownScreens.Count;
+		LeaderboardManager.HandleLeaderboardButton(LeaderboardManager.totalAnimalsLB);
+		Host.Wait(1);
+		Tap("High Scores");
+		Assert.Equal(shown, PlayGamesPlatform.shownScreens.Count);
+		Tap("Sign in");
+		LeaderboardManager.HandleLeaderboardButton(LeaderboardManager.totalAnimalsLB);
+		Host.Wait(1);
+		Tap("High Scores");
+		Assert.Equal("leaderboard " + LeaderboardManager.totalAnimalsLB, PlayGamesPlatform.shownScreens.Last());
+	}
+
+	[Fact]
+	public void AnAnimalJoiningTheZooSubmitsTheTotalOnceSignedIn()
+	{
+		Host.Start(TestData.NewFolder());
+		AnimalData animal = Core.animalPedia.allAnimals[0];
+		int reports = Social.reports.Count;
+		Core.zooData.AddAnimalToZoo(animal);
+		Assert.Equal(reports, Social.reports.Count);
+		SignIn();
+		Core.zooData.AddAnimalToZoo(animal);
+		Assert.Equal("score " + LeaderboardManager.totalAnimalsLB + " 2", Social.reports.Last());
+	}
+}
