@@ -60,16 +60,17 @@ public class ZooData : ManageableData
 	/// </summary>
 	public void AddAnimalToZoo(AnimalData animal)
 	{
-		LeaderboardManager.SubmitTotalAnimals(GetZooAnimalCount() + 1);
 		PenData penData = GetPenForAnimal(animal);
 		if (penData != null) {
 			penData.count++;
-			return;
+		} else {
+			penData = new PenData(animal, 1);
+			penData.buildTimer.ticksLeft = animal.buildTicks;
+			penData.awakeTimer.ticksLeft = penData.levelMaxAwakeTicks;
+			penDatas.Add(penData);
 		}
-		penData = new PenData(animal, 1);
-		penData.buildTimer.ticksLeft = animal.buildTicks;
-		penData.awakeTimer.ticksLeft = penData.levelMaxAwakeTicks;
-		penDatas.Add(penData);
+		LeaderboardManager.SubmitTotalAnimals(GetZooAnimalCount());
+		Core.paperboy.UpdateReviewForRegion(animal.region);
 	}
 
 	/// <summary>

@@ -133,6 +133,21 @@ public class CardTests
 	}
 
 	[Fact]
+	public void AnimalThatLiftsARegionsReviewBringsItsNewspaperCard()
+	{
+		StartZoo(1, 33, false);
+		AnimalData duck = Core.zooData.penDatas[0].animalData;
+
+		Core.zooData.AddAnimalToZoo(duck);
+		Host.Wait(0.1f);
+		Assert.Equal(0, Shown("FARM REVIEW: D!"));
+
+		Core.zooData.AddAnimalToZoo(duck);
+		Host.Wait(0.1f);
+		Assert.Equal(1, Shown("FARM REVIEW: D!"));
+	}
+
+	[Fact]
 	public void TutorialShowsOnce()
 	{
 		string folder = StartZoo(5, 1, false);

@@ -65,12 +65,14 @@ public class DataTests
 
 		Core.playerData.ticks = DateTime.UtcNow.Ticks - 10 * TimeSpan.TicksPerMinute;
 		Host.Frame();
-		Assert.Equal(coins + 90, Core.playerData.coins);
+		// The last minute's coins, less at most one lost to rounding of partial coins.
+		Assert.InRange(Core.playerData.coins, coins + 89, coins + 90);
+		coins = Core.playerData.coins;
 		Assert.Equal(PenMode.Sleeping, pen.penMode);
 
 		Core.playerData.ticks = DateTime.UtcNow.Ticks - 4 * TimeSpan.TicksPerMinute;
 		Host.Frame();
-		Assert.Equal(coins + 90, Core.playerData.coins);
+		Assert.Equal(coins, Core.playerData.coins);
 	}
 
 	[Fact]
