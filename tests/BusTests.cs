@@ -70,7 +70,7 @@ public class BusTests
 	public void TapsAboveAndBelowTheBusMoveItBetweenTheLiveLanes()
 	{
 		StartBusGame();
-		int[] lanes = { 100, 100, -100, -100, -100, -100 }.Select(y => { Host.Tap(0, y); return Game.busLane; }).ToArray();
+		int[] lanes = new[] { 100, 100, -100, -100, -100, -100 }.Select(y => { Host.Tap(0, y); return Game.busLane; }).ToArray();
 		Assert.Equal(new[] { 3, 3, 2, 1, 0, 0 }, lanes);
 	}
 
@@ -99,11 +99,13 @@ public class BusTests
 		Assert.Contains(Game.liveCars, c => c.hasExploded && c.lane.index == 3);
 		Assert.True(Shows("CRASH! " + count + " CAR" + count.PluralS().ToUpper() + " PASSED"));
 		Assert.Equal("score " + LeaderboardManager.carsPassedLB + " " + count, Social.reports.Last());
-		// The bus no longer steers, and cars coming from behind are not counted.
+		// The bus no longer steers; cars coming from behind are not counted, and in its lane they
+		// run into it.
 		Host.Tap(0, -100);
-		Host.Wait(3);
+		Host.Wait(3.5f);
 		Assert.Equal(3, Game.busLane);
 		Assert.Equal(count, Game.carsPassed);
+		Assert.DoesNotContain(Game.liveCars, c => c.lane.index == 3 && !c.hasExploded && c.x > BusConfig.BUS_LEFT_X && c.x < BusConfig.WIDTH / 2);
 	}
 
 	[Fact]

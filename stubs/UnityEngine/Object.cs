@@ -25,7 +25,7 @@ namespace UnityEngine
 		{
 			o._destroyed = true;
 			GameObject g = o as GameObject;
-			if (g != null)
+			if ((object)g != null)
 			{
 				GameObject.live.Remove(g);
 				foreach (Component c in g.components) c._destroyed = true;
