@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Builds the eight regions with their theme, aircraft, prices, tier, song, newspaper and animals.
+/// Builds the eight regions with their theme, aircraft, prices, tier, song, newspaper and six animals
+/// (three common, two rare, one mythical), one for each statue slot of the region's garden.
 /// Each builder adds its region to the pedia, so the call order sets each region's index.
 /// </summary>
 public class AnimalRegions
@@ -16,7 +17,6 @@ public class AnimalRegions
 		Add(r, "Duck", C, 1, "xx", "QUACK!");
 		Add(r, "Goat", C, 1, "x|x", "MEH!");
 		Add(r, "Lamb", C, 1.5, "x.x", "BAA!");
-		Add(r, "Pig", C, 1.5, "x.|.x", "OINK!");
 		Add(r, "Donkey", R, 3, "xxx|..x", "HEE-HAW!");
 		Add(r, "Cow", R, 3, "xx|.x|.x", "MOO!");
 		Add(r, "Golden Hen", M, 6, "x.x|.x.|x.x", "CLUCK!");
@@ -28,7 +28,6 @@ public class AnimalRegions
 		Add(r, "Emu", C, 4, "xxx", "BOOM BOOM!");
 		Add(r, "Wombat", C, 4, "xx|x.", "SNUFFLE!");
 		Add(r, "Kangaroo", C, 5, "x.x|x..", "BOING!");
-		Add(r, "Quokka", C, 5, "x|.|x", "SMILE!");
 		Add(r, "Koala", R, 10, "xx|xx", "MUNCH!");
 		Add(r, "Dingo", R, 10, "x..x|.xx.", "AROO!");
 		Add(r, "Cassowary", M, 24, "xxx|.x.|.x.", "HONK!");
@@ -40,10 +39,8 @@ public class AnimalRegions
 		Add(r, "Zebra", C, 12, "x.x.x", "NEIGH!");
 		Add(r, "Gazelle", C, 12, "x|x|x", "HOP!");
 		Add(r, "Warthog", C, 14, "xx.|..x", "SNORT!");
-		Add(r, "Meerkat", C, 14, ".x|x.", "PEEK!");
 		Add(r, "Giraffe", R, 30, "x|x|xx", "HUM!");
 		Add(r, "Hippo", R, 30, "xx|..|xx", "SPLASH!");
-		Add(r, "Lion", R, 32, ".x.|x.x|.x.", "ROAR!");
 		Add(r, "Elephant", M, 72, "xxx|xxx", "TOOT!");
 	}
 
@@ -53,7 +50,6 @@ public class AnimalRegions
 		Add(r, "Beaver", C, 30, "xx|.x", "CHOMP!");
 		Add(r, "Raccoon", C, 30, "x..|.x.|..x", "RUMMAGE!");
 		Add(r, "Skunk", C, 35, "x.|xx", "PHEW!");
-		Add(r, "Otter", C, 35, "x|x|.|x", "SQUEAK!");
 		Add(r, "Caribou", R, 75, "x.x|x.x", "GRUNT!");
 		Add(r, "Grizzly Bear", R, 80, "xxxx", "GROWL!");
 		Add(r, "Bald Eagle", M, 180, "x...x|.x.x.|..x..", "SCREECH!");
@@ -65,7 +61,6 @@ public class AnimalRegions
 		Add(r, "Seal", C, 80, "x.x", "ARF!");
 		Add(r, "Puffin", C, 80, "xx", "PIP!");
 		Add(r, "Penguin", C, 90, "x|x|x", "WADDLE!");
-		Add(r, "Arctic Hare", C, 90, "x.|.x|x.", "THUMP!");
 		Add(r, "Sea Lion", R, 200, "xxx.|...x", "BARK!");
 		Add(r, "Narwhal", R, 200, "x...|.x..|..x.|...x", "TOOT!");
 		Add(r, "Polar Bear", M, 480, "xx|xx|xx", "BRRR!");
@@ -77,10 +72,8 @@ public class AnimalRegions
 		Add(r, "Parrot", C, 200, "x.x", "SQUAWK!");
 		Add(r, "Monkey", C, 200, "x|x", "OOH OOH!");
 		Add(r, "Toucan", C, 220, "x.|.x", "TOK!");
-		Add(r, "Tree Frog", C, 220, "x...x", "RIBBIT!");
 		Add(r, "Sloth", R, 500, "x|x|x|x", "ZZZ...");
 		Add(r, "Tapir", R, 500, "xx.|.xx", "SNIFF!");
-		Add(r, "Jaguar", R, 520, "x.x.|.x.x", "PURR!");
 		Add(r, "Gorilla", M, 1200, "xxx|x.x|x.x", "THUMP THUMP!");
 	}
 
@@ -92,7 +85,6 @@ public class AnimalRegions
 		Add(r, "Stegosaur", C, 550, "x.x.x", "STOMP!");
 		Add(r, "Pterodactyl", R, 1250, "x...x|.x.x.", "CAW!");
 		Add(r, "Ankylosaur", R, 1250, "xx|xx", "THWACK!");
-		Add(r, "Brontosaur", R, 1300, "x..|xxx", "BOOM!");
 		Add(r, "Tyrannosaur", M, 3000, "x..|xx.|xxx", "RAWR!");
 	}
 
@@ -102,10 +94,8 @@ public class AnimalRegions
 		Add(r, "Cave Bear", C, 1200, "xx|x.", "GRR!");
 		Add(r, "Giant Beaver", C, 1200, "x.|xx", "CHOMP!");
 		Add(r, "Woolly Rhino", C, 1300, "xxx", "SNORT!");
-		Add(r, "Cave Lion", C, 1300, "x|x|x", "ROAR!");
 		Add(r, "Glyptodon", R, 3000, "xxx|.x.", "CLONK!");
 		Add(r, "Ground Sloth", R, 3000, "x|xx|x", "YAWN!");
-		Add(r, "Sabertooth", R, 3200, "x..x|x..x", "HISS!");
 		Add(r, "Mammoth", M, 7200, "xxxx|x..x", "PAWOO!");
 	}
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// The zoo's cards, one under another at the top left, shown while the zoo section is (whose start
 /// it also tells the tutor). A card with the key of one already there takes its place; others slide
 /// in on top when isNew (just happened), or join at the bottom. Cards that no longer apply are
-/// dropped every frame; only the first few are on screen.
+/// dropped every frame; only the first few are shown.
 /// </summary>
 public class CardManager : FContainer
 {
@@ -57,13 +57,12 @@ public class CardManager : FContainer
 		}
 		isVisible = section is ZooSection;
 		DoValidCheck();
+		// Cards past the first few stay on stage, hidden, so their own updates (a missing card
+		// hiding its animal) still run.
 		for (int i = 0; i < cards.Count; i++) {
-			if (i >= MAX_SHOWN) {
-				cards[i].RemoveFromContainer();
-			} else {
-				if (cards[i].container == null) AddChild(cards[i]);
-				cards[i].y = Config.HALF_HEIGHT - Config.TOAST_HEIGHT - Card.HEIGHT / 2 - i * (Card.HEIGHT + 2);
-			}
+			if (cards[i].container == null) AddChild(cards[i]);
+			cards[i].isVisible = i < MAX_SHOWN;
+			cards[i].y = Config.HALF_HEIGHT - Config.TOAST_HEIGHT - Card.HEIGHT / 2 - i * (Card.HEIGHT + 2);
 		}
 	}
 }

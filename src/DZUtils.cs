@@ -97,9 +97,13 @@ public class DZUtils
 		}
 	}
 
+	/// <summary>
+	/// Takes the place of a store popup that is up (the pattern book's, say), so it is not queued
+	/// behind it.
+	/// </summary>
 	public static void ShowDisabledForToddler()
 	{
-		Core.storePopupManager.ShowPopup(new AlertPopup("Toddler Mode", "This is turned off\nin toddler mode.", 90, false));
+		Core.storePopupManager.CloseThenShowPopup(new AlertPopup("Toddler Mode", "This is turned off\nin toddler mode.", 90, false));
 	}
 
 	public static void ShowNeedsCoins()
@@ -113,12 +117,16 @@ public class DZUtils
 	}
 
 	/// <summary>
-	/// Cancel closes; the other button, relabelled Store, closes and opens the store.
+	/// Cancel closes; the other button, relabelled Store, closes and opens the store, unless
+	/// toddler mode shuts it.
 	/// </summary>
 	private static void ShowNeeds(string title, string message)
 	{
 		StoreAlertPopup popup = new StoreAlertPopup(title, message, 90, true);
 		popup.okButton.mainLabel.text = "Store";
+		popup.okButton.canTapWhileDisabled = true;
+		popup.okButton.isEnabled = !Core.settingsData.toddlerModeOn;
+		popup.okButton.SignalDisabledTap += (b) => ShowDisabledForToddler();
 		popup.okButton.SignalTap += (b) => ShowStore();
 		Core.storePopupManager.ShowPopup(popup);
 	}

@@ -5,6 +5,8 @@ using UnityEngine;
 /// </summary>
 public class EntranceLotFooter : Footer
 {
+	private DualLabel _statsLabel;
+
 	public EntranceLotFooter(EntranceLotData lotData) : base(lotData)
 	{
 		MultiDualLabel logoLabel = new MultiDualLabel();
@@ -14,10 +16,18 @@ public class EntranceLotFooter : Footer
 		logoLabel.y = 21f;
 		AddChild(logoLabel);
 
+		AddChild(_statsLabel = new DualLabel(DZFonts.SMALL, string.Empty, DZColors.LIGHT_YELLOW, DZColors.TEXT_SHADOW));
+		_statsLabel.y = -3f;
+		ListenForUpdate(HandleUpdate);
+		HandleUpdate();
+	}
+
+	/// <summary>
+	/// The income follows the pens as they fall asleep, wake and dance.
+	/// </summary>
+	private void HandleUpdate()
+	{
 		int animalCount = Core.zooData.GetZooAnimalCount();
-		string text = animalCount + " ANIMAL" + animalCount.PluralS().ToUpper() + "   " + Mathf.Round((float)Core.accountant.GetTotalCoinsPerMinute()) + DZFonts.SPACE_COIN + " / MIN";
-		DualLabel statsLabel = new DualLabel(DZFonts.SMALL, text, DZColors.LIGHT_YELLOW, DZColors.TEXT_SHADOW);
-		statsLabel.y = -3f;
-		AddChild(statsLabel);
+		_statsLabel.text = animalCount + " ANIMAL" + animalCount.PluralS().ToUpper() + "   " + Mathf.Round((float)Core.accountant.GetTotalCoinsPerMinute()) + DZFonts.SPACE_COIN + " / MIN";
 	}
 }

@@ -7,7 +7,15 @@ public class MainMenu : Panel
 	{
 		Setup(Config.PANEL_WIDTH, 150);
 		AddButton("OPTIONS", SimpleButtonColor.Orange, 0).SignalTap += (b) => Core.panelManager.ShowPanel(PanelType.Options);
-		AddButton("STORE", SimpleButtonColor.Cyan, 1).SignalTap += (b) => Core.panelManager.ShowPanel(PanelType.Store);
+		// The store is the free-offer panel with the packs' popup over it; toddler mode shuts it.
+		SimpleButton store = AddButton("STORE", SimpleButtonColor.Cyan, 1);
+		store.isEnabled = !Core.settingsData.toddlerModeOn;
+		store.canTapWhileDisabled = true;
+		store.SignalDisabledTap += (b) => DZUtils.ShowDisabledForToddler();
+		store.SignalTap += (b) => {
+			Core.panelManager.ShowPanel(PanelType.Store);
+			DZUtils.ShowStore();
+		};
 		AddButton("HIGH SCORES", SimpleButtonColor.Green, 2).SignalTap += (b) => LeaderboardManager.HandleLeaderboardButton(LeaderboardManager.totalAnimalsLB);
 		AddButton("TIPS", SimpleButtonColor.Purple, 3).SignalTap += (b) => Core.popupManager.ShowPopup(new TipsPopup());
 	}

@@ -43,7 +43,8 @@ public class NavBar : FContainer
 
 	private void HandleUpdate()
 	{
-		_menuButton.isVisible = !Core.panelManager.isShowing;
+		// The bus game takes every touch, so the menu is not offered over it.
+		_menuButton.isVisible = !Core.panelManager.isShowing && !(Core.sectionManager.currentSection is BusGame);
 		// The map lists the zoo's lots, so it is offered only while the zoo is shown.
 		_mapButton.isVisible = _menuButton.isVisible && ZooSection.instance != null;
 		_discoButton.isVisible = Core.accountant.IsDisco();

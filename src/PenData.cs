@@ -24,7 +24,6 @@ public class PenData
 	public int wakeUpBonus;
 
 	public PenMode penMode;
-	public ZooMode zooMode;
 
 	public PenData(AnimalData animalData, int count)
 	{
@@ -68,7 +67,6 @@ public class PenData
 
 	public void SetMode(ZooMode zooMode, PenMode penMode)
 	{
-		this.zooMode = zooMode;
 		this.penMode = penMode;
 	}
 

@@ -11,7 +11,8 @@ public class Popup : FContainer
 	public float height;
 	public bool needsCoinsLabel;
 	public bool needsBuxLabel;
-	public bool shouldPlayStoreMusic;
+	// Read for popups on the store manager only; the pattern book and its alerts opt out.
+	public bool shouldPlayStoreMusic = true;
 	public string popupBGElementName = "UI/PopupBG";
 	public FSliceButton bg;
 

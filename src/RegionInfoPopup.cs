@@ -6,7 +6,7 @@ using System.Linq;
 public class RegionInfoPopup : AlertPopup
 {
 	public RegionInfoPopup(RegionData region) : base(region.title, string.Join("\n", new AnimalRarity[] { AnimalRarity.Common, AnimalRarity.Rare, AnimalRarity.Mythical }.Select(rarity =>
-		rarity.name + ": " + string.Join(", ", region.GetAnimalsWithRarity(rarity).ConvertAll(animal => animal.title)))) + "\n\nA rescue costs\n" + DZUtils.Commafy(region.GetExploreCost().ToString()) + DZFonts.SPACE_COIN, 130, false)
+		rarity.name + ": " + string.Join(", ", region.GetAnimalsWithRarity(rarity).ConvertAll(animal => animal.GetAnimalTitle())))) + "\n\nA rescue costs\n" + DZUtils.Commafy(region.GetExploreCost().ToString()) + DZFonts.SPACE_COIN, 130, false)
 	{
 	}
 }

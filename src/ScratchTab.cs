@@ -19,6 +19,8 @@ public class ScratchTab : FContainer
 	public ScratchTab(ScratchPage scratchPage, int dotCount, string title, Color titleColor, Color accentColor)
 	{
 		AddChild(background = new FButton("Explore/ScratchTabBG"));
+		background.sprite.width = Config.SCRATCH_TAB_WIDTH;
+		background.sprite.height = Config.SCRATCH_TAB_HEIGHT;
 		AddChild(iconContainer = new FContainer());
 		AddChild(titleLabel = new DualLabel(DZFonts.SMALL_BOLD, title, titleColor, DZColors.TEXT_SHADOW_LIGHT));
 		AddChild(subTitleFader = new NodeFader());

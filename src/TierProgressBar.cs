@@ -1,20 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// The current zoo tier and a bar of the animals gathered toward the next one (the smallest
-/// larger tier among the regions).
+/// The current zoo tier and a bar of the animals gathered toward the next one.
 /// </summary>
 public class TierProgressBar : FContainer
 {
 	public TierProgressBar()
 	{
 		Tier current = Core.tierManager.currentTier;
-		Tier next = null;
-		foreach(RegionData region in Core.animalPedia.regions)
-		{
-			Tier t = region.tier;
-			if(t != null && t.numAnimals > current.numAnimals && (next == null || t.numAnimals < next.numAnimals)) next = t;
-		}
+		Tier next = Core.tierManager.tiers.Find(t => t.numAnimals > current.numAnimals);
 
 		int count = Core.zooData.GetZooAnimalCount();
 		float barWidth = 120;

@@ -96,7 +96,7 @@ public class VisitorGroup
 	}
 
 	/// <summary>
-	/// Takes the _visitors out of the area.
+	/// Takes the visitors out of the area.
 	/// </summary>
 	public void Destroy()
 	{

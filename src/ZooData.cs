@@ -17,20 +17,15 @@ public class ZooData : ManageableData
 		penDatas.Clear();
 	}
 
-	/// <summary>
-	/// Pens whose animal is no longer in the pedia are dropped.
-	/// </summary>
 	public override void InitWithJSON(Dictionary<string, object> dict)
 	{
 		penDatas.Clear();
 		foreach (object o in (List<object>)dict["pens"]) {
 			Dictionary<string, object> penDict = (Dictionary<string, object>)o;
 			AnimalData animal = Core.animalPedia.GetAnimalWithSlug(penDict["slug"].ToString());
-			if (animal != null) {
-				PenData penData = new PenData(animal, Convert.ToInt32(penDict["count"]));
-				penData.InitWithJSON(penDict);
-				penDatas.Add(penData);
-			}
+			PenData penData = new PenData(animal, Convert.ToInt32(penDict["count"]));
+			penData.InitWithJSON(penDict);
+			penDatas.Add(penData);
 		}
 	}
 

@@ -133,9 +133,23 @@ public class CardTests
 	}
 
 	[Fact]
+	public void MissingAnimalHidesInItsPenWhileItsCardIsPushedOffScreen()
+	{
+		StartZoo(11, 5, false);
+		StartIncident(IncidentType.MissingAnimal);
+		MissingAnimalCard card = (MissingAnimalCard)Core.cardManager.cards[0];
+		Core.animalPedia.regions.ForEach(region => Core.cardManager.AddCard(new GardenTrophyCard(region)));
+		Host.Wait(0.1f);
+
+		ZooSection.instance.GoToLot(ZooSection.instance.GetLotDatas().FindIndex(d => d is PenLotData && ((PenLotData)d).penData == card.penData), true);
+		Host.Wait(0.1f);
+		Assert.NotNull(card.animalEntity);
+	}
+
+	[Fact]
 	public void AnimalThatLiftsARegionsReviewBringsItsNewspaperCard()
 	{
-		StartZoo(1, 33, false);
+		StartZoo(1, 28, false);
 		AnimalData duck = Core.zooData.penDatas[0].animalData;
 
 		Core.zooData.AddAnimalToZoo(duck);
@@ -198,5 +212,15 @@ public class CardTests
 		Assert.Equal(Config.RATE_ME_URL, Application.openedURL);
 		Assert.Equal(1, PlayerPrefs.GetInt("hasAskedForRating"));
 		Assert.Empty(Core.cardManager.cards);
+	}
+
+	[Fact]
+	public void PauseSchedulesTheFirstAndTheAllAsleepNotifications()
+	{
+		StartZoo(3, 1, false);
+		Core.zooData.penDatas.ForEach(pen => pen.awakeTimer.ticksLeft = Core.zooData.penDatas.IndexOf(pen) * TimeSpan.TicksPerHour);
+		Host.Pause();
+		Assert.Equal(new[] { "Your Goats have fallen asleep!", "All of your animals are asleep!" }, ELANManager.scheduled.Select(n => n.body));
+		Assert.InRange(ELANManager.scheduled[1].delaySeconds, 7200, 7205);
 	}
 }

@@ -147,6 +147,30 @@ public class RescueTests
 	}
 
 	[Fact]
+	public void ATapOnAnAnimalTabsTitleShowsItsPattern()
+	{
+		ScratchPage page = StartTrip();
+		Assert.True(Host.TapLabel(page.tabs[0].titleLabel.text));
+		Host.Wait(1);
+		Assert.True(Host.TapLabel("Ok!"));
+		Host.Wait(1);
+		Assert.True(Shows("RESCUE PATTERN"));
+	}
+
+	[Fact]
+	public void RegionInfoKeepsTheNamesOfAnimalsNotYetRescuedHidden()
+	{
+		Host.Start(TestData.NewFolder());
+		Core.zooData.AddAnimalToZoo(Core.animalPedia.GetAnimalWithSlug("Duck"));
+		Core.panelManager.ShowPanel(PanelType.RegionSelect);
+		Host.Wait(1);
+		// The Farm row's info button, left of its buy button.
+		Host.Tap(-61.5f, 119.5f);
+		Host.Wait(1);
+		Assert.Contains(Host.Labels(), l => l.text.StartsWith("Common: Duck, ????, "));
+	}
+
+	[Fact]
 	public void EveryTripPlacesItsPatternsInsideTheGridWithoutOverlap()
 	{
 		Host.Start(TestData.NewFolder());

@@ -79,6 +79,45 @@ public class StoreTests
 	}
 
 	[Fact]
+	public void TheMenuStoreOffersThePacksWithTheStoreMusic()
+	{
+		Host.Start(TestData.NewFolder());
+		Tap("MENU");
+		Tap("STORE");
+		Assert.True(Shows("GET FREE DISCOBUX") && Shows("100,000 ^"));
+		Assert.Same(MusicSong.Store, Core.audioManager.musicManager.currentSong);
+	}
+
+	[Fact]
+	public void ToddlerModeShutsTheStoreFromTheMenuAndTheNotEnoughAlerts()
+	{
+		Host.Start(TestData.NewFolder());
+		Core.settingsData.toddlerModeOn = true;
+		Tap("MENU");
+		Tap("STORE");
+		Assert.True(Shows("Toddler Mode"));
+		Assert.False(Shows("GET FREE DISCOBUX"));
+		Tap("Ok!");
+		Tap("Close");
+		DZUtils.ShowNeedsCoins();
+		Host.Wait(1);
+		Tap("Store");
+		Assert.True(Shows("Toddler Mode"));
+		Assert.False(Shows("100 $"));
+	}
+
+	[Fact]
+	public void ToddlerNoticeOnThePatternBookShowsAtOnce()
+	{
+		Host.Start(TestData.NewFolder());
+		Core.settingsData.toddlerModeOn = true;
+		Core.storePopupManager.ShowPopup(new BuyZoopediaPopup());
+		Host.Wait(1);
+		Tap("Buy ZooPedia!");
+		Assert.True(Shows("Toddler Mode"));
+	}
+
+	[Fact]
 	public void RestoreAnswersComplete()
 	{
 		Host.Start(TestData.NewFolder());

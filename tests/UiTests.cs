@@ -71,7 +71,9 @@ public class UiTests
 
 		TapAndWait("MENU");
 		TapAndWait("STORE");
-		Assert.True(Shows("GET FREE DISCOBUX"));
+		Assert.True(Shows("GET FREE DISCOBUX") && Shows("100 $"));
+		TapAndWait("Close");
+		Assert.False(Shows("100 $"));
 		TapAndWait("Close");
 
 		TapAndWait("MENU");

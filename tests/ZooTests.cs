@@ -41,6 +41,28 @@ public class ZooTests
 	}
 
 	[Fact]
+	public void TheOfficeShowsTheStatsWithTierProgressAndAfterItsTutorialTheReviews()
+	{
+		StartWithPens(Config.MAX_ANIMALS_PER_PEN, 10);
+		Zoo.GoToLot(Zoo.adminIndex, true);
+		Host.Wait(0.5f);
+		Assert.True(Host.TapLabel("ZOO STATS"));
+		Host.Wait(0.5f);
+		Assert.True(Shows("BIG ZOO") && Shows("35 / 50 ANIMALS TO HUGE ZOO"));
+		Host.TapLabel("Close");
+		Host.Wait(0.5f);
+
+		Assert.True(Host.TapLabel("ZOO REVIEWS"));
+		Host.Wait(0.5f);
+		while (Host.TapLabel("Next")) { }
+		Host.TapLabel("Ok!");
+		Host.Wait(0.5f);
+		Assert.True(Host.TapLabel("Farm Gazette"));
+		Host.Wait(0.5f);
+		Assert.Contains(Host.Labels(), l => l.text.StartsWith("Grade: D\n"));
+	}
+
+	[Fact]
 	public void GoToLotAndADragChangeTheActiveLotAndItsFooter()
 	{
 		StartWithPens(3, 2);
@@ -103,6 +125,19 @@ public class ZooTests
 	}
 
 	[Fact]
+	public void TheEntranceIncomeFollowsAPenThatFallsAsleep()
+	{
+		PenData duck = StartWithPens(3)[0];
+		Assert.True(Shows("3 ANIMALS   1" + DZFonts.SPACE_COIN + " / MIN"));
+
+		duck.awakeTimer.ticksLeft = 0;
+		Core.accountant.ForceAdvance(0);
+		Host.Frame();
+
+		Assert.True(Shows("3 ANIMALS   0" + DZFonts.SPACE_COIN + " / MIN"));
+	}
+
+	[Fact]
 	public void ADiscoReachesEveryLotOnScreenAndThePensInIt()
 	{
 		PenData duck = StartWithPens(3)[0];
@@ -152,5 +187,25 @@ public class ZooTests
 		Assert.True(Shows("3 DUCKS"));
 		// Only the entrance and the duck pen are on screen, so only their backgrounds are left.
 		Assert.Equal(2, Core.backgroundStage.GetChildCount());
+	}
+
+	[Fact]
+	public void FreedAnimalsGetGardenStatuesAndFreedomProgressKeepsUnrescuedOnesHidden()
+	{
+		Host.Start(TestData.NewFolder());
+		Core.playerData.tutorialAccounts.Set("FiveAnimal", 1);
+		RegionData farm = Core.animalPedia.regions[0];
+		foreach (AnimalData animal in farm.animalDatas.Skip(1)) {
+			Core.zooData.AddAnimalToZoo(animal);
+			Core.statsData.ModifyStat("freeAni_" + animal.slug, 1);
+		}
+		Core.Refresh();
+		Zoo.GoToLot(Zoo.GetLotDatas().Count - 1, false);
+		Host.Wait(0.5f);
+		Assert.All(farm.animalDatas.Skip(1), a => Assert.True(Shows(a.titleShort.ToUpper())));
+
+		Assert.True(Host.TapLabel("FREEDOM\nPROGRESS"));
+		Host.Wait(0.5f);
+		Assert.Contains(Host.Labels(), l => l.text.StartsWith("????: 0 freed\n"));
 	}
 }
