@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class EntranceLot : Lot
 {
-	public EntranceLotData lotData;
-
 	private FContainer _backgroundContainer;
 	private FRepeatMeshSprite _floor;
 	private VisitorGroup _visitorGroup;
@@ -16,8 +14,6 @@ public class EntranceLot : Lot
 
 	public EntranceLot(EntranceLotData lotData, int index) : base(lotData, index)
 	{
-		this.lotData = lotData;
-
 		Core.backgroundStage.AddChild(_backgroundContainer = new FContainer());
 		_backgroundContainer.x = index * Config.LOT_WIDTH + Config.LOT_X;
 		_backgroundContainer.y = Config.LOT_Y;

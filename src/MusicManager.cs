@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Picks the music for what is on screen: the store's while a store popup wants it, the region's
 /// during its rescue, the disco's during a disco, else the zoo's. Sound assets are missing, so the

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Base of every popup: a background and a content container, shown and closed by a PopupManager.
 /// </summary>

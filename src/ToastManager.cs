@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Shows queued toasts at the top of the screen one at a time: each slides down, waits, and slides away.

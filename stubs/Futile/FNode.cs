@@ -81,8 +81,6 @@ public class FNode
 	public void ListenForAfterUpdate(Action handler) { Listen(1, handler); }
 	public void ListenForLateUpdate(Action handler) { Listen(2, handler); }
 	public void RemoveListenForUpdate() { Listen(0, null); }
-	public void RemoveListenForAfterUpdate() { Listen(1, null); }
-	public void RemoveListenForLateUpdate() { Listen(2, null); }
 
 	void Listen(int kind, Action handler)
 	{
@@ -92,11 +90,8 @@ public class FNode
 	}
 
 	public void EnableSingleTouch() { SetTouch(1, true); }
-	public void DisableSingleTouch() { SetTouch(1, false); }
 	public void EnableSmartTouch() { SetTouch(2, true); }
-	public void DisableSmartTouch() { SetTouch(2, false); }
 	public void EnableMultiTouch() { SetTouch(4, true); }
-	public void DisableMultiTouch() { SetTouch(4, false); }
 
 	void SetTouch(int mode, bool on)
 	{

@@ -1,6 +1,5 @@
-// Stand-in for Futile's FResolutionLevel: one screen size band with its scales.
+// Stand-in for Futile's FResolutionLevel: one screen size band with its display scale.
 public class FResolutionLevel
 {
-	public float maxLength, displayScale, resourceScale;
-	public string resourceSuffix;
+	public float maxLength, displayScale;
 }

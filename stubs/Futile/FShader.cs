@@ -1,5 +1,5 @@
 // Stand-in for Futile's FShader: blend modes, kept only as tags.
 public class FShader
 {
-	public static readonly FShader Normal = new FShader(), Additive = new FShader();
+	public static readonly FShader Additive = new FShader();
 }

@@ -1,7 +1,7 @@
 // Stand-in for Futile's FSprite: a node showing one atlas element, sized by it.
 public class FSprite : FMeshNode
 {
-	public FShader shader = FShader.Normal;
+	public FShader shader;
 	FAtlasElement _element;
 
 	public FSprite(string elementName) : this(Futile.atlasManager.GetElementWithName(elementName))

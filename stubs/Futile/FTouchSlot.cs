@@ -32,7 +32,7 @@ public class FTouchSlot
 			wasArtificiallyCanceled = false;
 			touchable = null;
 		}
-		else if (touchable != null && touch.phase != TouchPhase.Stationary) Send(touchable, touch);
+		else if (touchable != null) Send(touchable, touch);
 	}
 
 	// Tells the owner the touch is cancelled; the finger stays tracked but nobody owns it.

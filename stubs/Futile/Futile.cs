@@ -15,7 +15,6 @@ public class Futile : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
-		stage = null;
 	}
 
 	public void Init(FutileParams futileParams)
@@ -30,7 +29,6 @@ public class Futile : MonoBehaviour
 
 	void Update()
 	{
-		if (stage == null) return;
 		touchManager.Update();
 		stage.RunListeners(0);
 		stage.RunListeners(1);
@@ -38,6 +36,6 @@ public class Futile : MonoBehaviour
 
 	void LateUpdate()
 	{
-		if (stage != null) stage.RunListeners(2);
+		stage.RunListeners(2);
 	}
 }

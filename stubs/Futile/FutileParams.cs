@@ -17,7 +17,7 @@ public class FutileParams
 
 	public FResolutionLevel AddResolutionLevel(float maxLength, float displayScale, float resourceScale, string resourceSuffix)
 	{
-		FResolutionLevel level = new FResolutionLevel { maxLength = maxLength, displayScale = displayScale, resourceScale = resourceScale, resourceSuffix = resourceSuffix };
+		FResolutionLevel level = new FResolutionLevel { maxLength = maxLength, displayScale = displayScale };
 		resolutionLevels.Add(level);
 		return level;
 	}

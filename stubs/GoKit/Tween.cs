@@ -50,7 +50,7 @@ public class Tween : AbstractTween
 		if (t < 1f) return;
 		isDone = true;
 		_config.completeHandler?.Invoke(this);
-		if (_config.shouldRemoveWhenComplete) (target as FNode)?.RemoveFromContainer();
+		if (_config.shouldRemoveWhenComplete) ((FNode)target).RemoveFromContainer();
 	}
 
 	private object Get(string name)

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public static readonly Color red = new Color(1, 0, 0);
 		public static readonly Color green = new Color(0, 1, 0);
 		public static readonly Color blue = new Color(0, 0, 1);
-		public static readonly Color clear = new Color(0, 0, 0, 0);
 		public float r;
 		public float g;
 		public float b;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's GameObject: a named holder of components; the engine keeps the live ones in creation order.
+// Stand-in for Unity's GameObject: a holder of components; the engine keeps the live ones in creation order.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,11 +7,9 @@ namespace UnityEngine
 	{
 		internal static List<GameObject> live = new List<GameObject>();
 		internal List<Component> components = new List<Component>();
-		public string name;
 
 		public GameObject(string name)
 		{
-			this.name = name;
 			live.Add(this);
 		}
 
@@ -23,15 +21,6 @@ namespace UnityEngine
 			MonoBehaviour behaviour = component as MonoBehaviour;
 			if (behaviour != null) behaviour.Send("Awake");
 			return component;
-		}
-
-		public T GetComponent<T>() where T : Component
-		{
-			foreach (Component c in components)
-			{
-				if (c is T) return (T)c;
-			}
-			return null;
 		}
 	}
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 	public static class Host
 	{
 		const float FRAME_TIME = 1f / 60f;
-		static Vector2 _lastTouch;
 
 		public static void Main(string[] args)
 		{
@@ -103,9 +102,7 @@ namespace UnityEngine
 		{
 			Touch touch = new Touch();
 			touch.position = new Vector2(x * Futile.displayScale + Screen.width * 0.5f, y * Futile.displayScale + Screen.height * 0.5f);
-			touch.deltaPosition = phase == TouchPhase.Began ? Vector2.zero : touch.position - _lastTouch;
 			touch.phase = phase;
-			_lastTouch = touch.position;
 			Input.touches = new Touch[] { touch };
 			Frame();
 		}

@@ -24,12 +24,9 @@ namespace UnityEngine
 		public static void Destroy(Object o)
 		{
 			o._destroyed = true;
-			GameObject g = o as GameObject;
-			if ((object)g != null)
-			{
-				GameObject.live.Remove(g);
-				foreach (Component c in g.components) c._destroyed = true;
-			}
+			GameObject g = (GameObject)o;
+			GameObject.live.Remove(g);
+			foreach (Component c in g.components) c._destroyed = true;
 		}
 	}
 }

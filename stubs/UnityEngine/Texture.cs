@@ -1,7 +1,7 @@
 // Stand-in for Unity's Texture: nothing is drawn, only the filter mode is kept.
 namespace UnityEngine
 {
-	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum FilterMode { Point, Bilinear }
 
 	public class Texture : Object
 	{
