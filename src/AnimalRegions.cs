@@ -128,7 +128,7 @@ public class AnimalRegions
 		region.exploreCostIncrement = exploreCost / 4;
 		region.maxExploreCost = exploreCost * 3;
 		region.tier = Core.tierManager.tiers[region.index];
-		region.song = new MusicSong("Music/" + slug);
+		region.song = new MusicSong(DZSounds.MUSIC_RESCUE);
 
 		region.newspaperTitle = paperTitle;
 		region.newspaperPath = "Region/" + slug + "/newspaper";

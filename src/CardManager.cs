@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The zoo's cards, one under another at the top left, shown while the zoo section is (whose start
-/// it also tells the tutor). A card with the key of one already there takes its place; others slide
+/// The zoo's cards, one under another at the top left, shown while the zoo section is. A card with the key of one already there takes its place; others slide
 /// in on top when isNew (just happened), or join at the bottom. Cards that no longer apply are
 /// dropped every frame; only the first few are shown.
 /// </summary>
@@ -11,8 +10,6 @@ public class CardManager : FContainer
 	private const int MAX_SHOWN = 5;
 
 	public List<Card> cards = new List<Card>();
-
-	private Section _section;
 
 	public CardManager()
 	{
@@ -51,11 +48,7 @@ public class CardManager : FContainer
 
 	private void HandleUpdate()
 	{
-		Section section = Core.sectionManager.currentSection;
-		if (section != _section && (_section = section) is ZooSection) {
-			Core.tutor.HandleZooSectionStart();
-		}
-		isVisible = section is ZooSection;
+		isVisible = Core.sectionManager.currentSection is ZooSection;
 		DoValidCheck();
 		// Cards past the first few stay on stage, hidden, so their own updates (a missing card
 		// hiding its animal) still run.

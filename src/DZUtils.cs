@@ -89,7 +89,7 @@ public class DZUtils
 	{
 		if (duration == 0)
 		{
-			((dynamic)node).color = color;
+			((FMeshNode)node).color = color;
 		}
 		else
 		{

@@ -1,7 +1,8 @@
 using System;
 
 /// <summary>
-/// Offers an hour of disco for bux, which wakes every pen; it applies while any pen sleeps.
+/// Offers an hour of disco for bux, which wakes every pen; it applies while any pen sleeps and
+/// toddler mode is off.
 /// </summary>
 public class DiscoWakeCard : Card
 {
@@ -28,6 +29,6 @@ public class DiscoWakeCard : Card
 
 	public override bool IsValid()
 	{
-		return Core.accountant.GetSleepingAnimalCount() > 0;
+		return !Core.settingsData.toddlerModeOn && Core.accountant.GetSleepingAnimalCount() > 0;
 	}
 }

@@ -15,4 +15,9 @@ public class GardenTrophyCard : Card
 		GoToLot(lotData => lotData is GardenLotData && ((GardenLotData)lotData).region == region);
 		return true;
 	}
+
+	public override bool IsValid()
+	{
+		return base.IsValid() && region.HasGarden();
+	}
 }

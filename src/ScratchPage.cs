@@ -30,6 +30,7 @@ public class ScratchPage : ExplorePage
 	public int buxCollected;
 
 	private int _collectsPending;
+	private bool _isOutOfChipsOffered;
 
 	public ScratchPage(RegionData region)
 	{
@@ -57,6 +58,19 @@ public class ScratchPage : ExplorePage
 
 		blocker = new FSliceButton(Config.WIDTH, Config.HEIGHT, "Box", "Box");
 		blocker.sprite.color = Color.black;
+		ListenForUpdate(HandleUpdate);
+	}
+
+	/// <summary>
+	/// With no attempts and no covered chip left no tap can end the trip, so the out-of-attempts
+	/// popup opens by itself, once.
+	/// </summary>
+	private void HandleUpdate()
+	{
+		if (!_isOutOfChipsOffered && scratchCount == 0 && grid.chips != null && System.Array.TrueForAll(grid.chips, c => c.hasBeenRevealed)) {
+			HandleOutOfScratchesTap();
+			_isOutOfChipsOffered = ooaPopup != null;
+		}
 	}
 
 	public override void Show(float delay)
@@ -138,6 +152,7 @@ public class ScratchPage : ExplorePage
 			animalToken.connectedTokens.ForEach(t => {
 				t.chip.hasBeenCollected = true;
 				t.chip.canBeCollected = false;
+				t.MarkChip();
 			});
 			animalsFound.Add(animalToken.animal);
 			ShowBlocker(0);

@@ -45,7 +45,7 @@ public class Tutor
 	}
 
 	/// <summary>
-	/// Called by the card manager each time the zoo section shows.
+	/// Called by the zoo section each time it starts.
 	/// </summary>
 	public void HandleZooSectionStart()
 	{

@@ -66,6 +66,7 @@ public class ZooData : ManageableData
 		}
 		LeaderboardManager.SubmitTotalAnimals(GetZooAnimalCount());
 		Core.paperboy.UpdateReviewForRegion(animal.region);
+		Core.gardener.HandleAnimalChange(animal);
 	}
 
 	/// <summary>

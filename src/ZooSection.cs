@@ -96,6 +96,11 @@ public class ZooSection : Section, FSingleTouchableInterface
 		}
 	}
 
+	public override void Start()
+	{
+		Core.tutor.HandleZooSectionStart();
+	}
+
 	public override void Destroy()
 	{
 		Clear();

@@ -2,15 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestData;
 
 public class BusTests
 {
 	static BusGame Game { get { return BusGame.instance; } }
 
-	static bool Shows(string text)
-	{
-		return Host.Labels().Any(l => l.text == text);
-	}
 
 	// Opens the office from the map and taps its parked bus the given number of times, 2 frames apart.
 	static void TapParkedBus(int taps)

@@ -75,6 +75,21 @@ public class CardTests
 	}
 
 	[Fact]
+	public void DiscoWakeCardGoesWhenToddlerModeIsTurnedOn()
+	{
+		StartZoo(10, 3, true);
+		Assert.Equal(1, Shown("WAKE ALL WITH A DISCO!"));
+		foreach (string text in new[] { "MENU", "OPTIONS", "Advanced Options", "Off" }) {
+			Assert.True(Host.TapLabel(text), text);
+			Host.Wait(1);
+		}
+
+		Assert.True(Core.settingsData.toddlerModeOn);
+		Assert.Equal(0, Shown("WAKE ALL WITH A DISCO!"));
+		Assert.DoesNotContain(Core.cardManager.cards, c => c is DiscoWakeCard);
+	}
+
+	[Fact]
 	public void SellOfferCardSellsTheAnimals()
 	{
 		StartZoo(16, 12, false);

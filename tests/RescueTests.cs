@@ -2,15 +2,20 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestData;
 
 public class RescueTests
 {
-	// Starts the game past its first rescue (whose tutorial offers no extra attempts) and opens a
-	// Farm trip on a grid fixed by the seed.
-	static ScratchPage StartTrip(int seed = 3)
+	static int Cols { get { return Config.CHIP_GRID_COLS; } }
+
+	// Starts a save past its first rescue (whose tutorial offers no extra attempts), with the
+	// changes given, and opens a Farm trip on a grid fixed by the seed.
+	static ScratchPage StartTrip(System.Action changes = null, int seed = 3)
 	{
-		Host.Start(TestData.NewFolder());
-		Core.playerData.tutorialAccounts.Set("FirstExplore", 1);
+		Host.Start(NewSave(() => {
+			Core.playerData.tutorialAccounts.Set("FirstExplore", 1);
+			changes?.Invoke();
+		}));
 		RXRandom.PushSeed(seed);
 		Core.sectionManager.ShowSection(SectionType.Explore, Core.animalPedia.regions[0]);
 		RXRandom.PopSeed();
@@ -20,19 +25,49 @@ public class RescueTests
 
 	static void TapCell(ScratchPage page, int col, int row)
 	{
-		Vector2 p = page.grid.chips[row * Config.CHIP_GRID_COLS + col].LocalToGlobal(Vector2.zero);
+		Vector2 p = page.grid.chips[row * Cols + col].LocalToGlobal(Vector2.zero);
 		Host.Tap(p.x, p.y);
 	}
 
 	// Uses all but the kept attempts on cells that hide no animal.
 	static void UseAllAttempts(ScratchPage page, int keep = 0)
 	{
-		var animalCells = page.scratchData.tokens.OfType<AnimalToken>().Select(t => t.row * 5 + t.col).ToList();
-		foreach (int i in Enumerable.Range(0, 25).Except(animalCells).Take(page.scratchCount - keep)) TapCell(page, i % 5, i / 5);
+		var animalCells = page.scratchData.tokens.OfType<AnimalToken>().Select(t => t.row * Cols + t.col).ToList();
+		foreach (int i in Enumerable.Range(0, page.grid.chips.Length).Except(animalCells).Take(page.scratchCount - keep)) TapCell(page, i % Cols, i / Cols);
 		Host.Wait(1);
 	}
 
-	static bool Shows(string text) => Host.Labels().Any(l => l.text == text);
+	// Spends the attempts left, says done on the out-of-attempts popup and goes back to the zoo.
+	static void EndTripAndGoBack(ScratchPage page)
+	{
+		UseAllAttempts(page);
+		TapCell(page, Cols - 1, Config.CHIP_GRID_ROWS - 1);
+		Host.Wait(1);
+		Assert.True(Host.TapLabel("I'm\ndone"));
+		Host.Wait(4);
+		Assert.True(Host.TapLabel("Back to\nthe zoo"));
+		Host.Wait(1);
+	}
+
+	[Fact]
+	public void StartRescueAtTheHelipadPaysTheTripAndOpensIt()
+	{
+		Host.Start(NewSave(() => {
+			Core.playerData.unlockedRegionAccounts.Set("Farm", 1);
+			Core.playerData.currentRegion = Core.animalPedia.regions[0];
+		}));
+		int coins = Core.playerData.coins, cost = Core.animalPedia.regions[0].GetExploreCost();
+		Assert.True(Host.TapLabel("MAP"));
+		Host.Wait(1);
+		Assert.True(Host.TapLabel("HELIPAD"));
+		Host.Wait(1);
+		Assert.True(Host.TapLabel("START RESCUE!"));
+		Host.Wait(3);
+
+		Assert.IsType<ExploreSection>(Core.sectionManager.currentSection);
+		Assert.Equal(coins - cost, Core.playerData.coins);
+		Assert.True(Shows("ATTEMPTS LEFT"));
+	}
 
 	[Fact]
 	public void TappingAnAnimalsWholePatternBringsItsRewardAndAddsItToItsPen()
@@ -50,6 +85,9 @@ public class RescueTests
 		Assert.False(Shows("ADD TO ZOO"));
 		Assert.Equal(1, Core.zooData.GetPenForAnimal(first.animal).count);
 		Assert.Equal(new List<AnimalData> { first.animal }, page.animalsFound);
+		// Each chip of the collected pattern keeps the animal's silhouette, under the rescue music.
+		Assert.All(first.connectedTokens, t => Assert.Contains(Enumerable.Range(0, t.chip.GetChildCount()).Select(t.chip.GetChildAt).OfType<FSprite>(), n => n.color.Equals(Color.black)));
+		Assert.Equal(DZSounds.MUSIC_RESCUE, Core.audioManager.musicManager.currentSong.path);
 	}
 
 	[Fact]
@@ -76,11 +114,11 @@ public class RescueTests
 		UseAllAttempts(page);
 		Assert.False(Shows("You're out of\nrescue attempts :("));
 
-		TapCell(page, 4, 4);
+		TapCell(page, Cols - 1, Config.CHIP_GRID_ROWS - 1);
 		Host.Wait(1);
 		Assert.True(Shows("You're out of\nrescue attempts :("));
 		Assert.Equal(0, page.scratchCount);
-		Assert.False(page.grid.chips[24].hasBeenRevealed);
+		Assert.False(page.grid.chips[page.grid.chips.Length - 1].hasBeenRevealed);
 	}
 
 	[Fact]
@@ -90,7 +128,7 @@ public class RescueTests
 		AnimalToken first = page.scratchData.tokens.OfType<AnimalToken>().First();
 		UseAllAttempts(page, first.connectedTokens.Count);
 		first.connectedTokens.ForEach(t => TapCell(page, t.col, t.row));
-		TapCell(page, 4, 4);
+		TapCell(page, Cols - 1, Config.CHIP_GRID_ROWS - 1);
 		Host.Wait(2);
 
 		Assert.True(Shows("ADD TO ZOO"));
@@ -102,7 +140,7 @@ public class RescueTests
 	{
 		ScratchPage page = StartTrip();
 		UseAllAttempts(page);
-		TapCell(page, 4, 4);
+		TapCell(page, Cols - 1, Config.CHIP_GRID_ROWS - 1);
 		Host.Wait(1);
 		int bux = Core.playerData.bux += 3;
 
@@ -119,7 +157,7 @@ public class RescueTests
 	{
 		ScratchPage page = StartTrip();
 		UseAllAttempts(page);
-		TapCell(page, 4, 4);
+		TapCell(page, Cols - 1, Config.CHIP_GRID_ROWS - 1);
 		Host.Wait(1);
 		Core.playerData.bux = 0;
 
@@ -133,15 +171,7 @@ public class RescueTests
 	[Fact]
 	public void GameOversWayBackReturnsToTheZooAtTheHelipad()
 	{
-		ScratchPage page = StartTrip();
-		UseAllAttempts(page);
-		TapCell(page, 4, 4);
-		Host.Wait(1);
-		Assert.True(Host.TapLabel("I'm\ndone"));
-		Host.Wait(4);
-
-		Assert.True(Host.TapLabel("Back to\nthe zoo"));
-		Host.Wait(1);
+		EndTripAndGoBack(StartTrip());
 		Assert.Null(ExploreSection.instance);
 		Assert.Equal(ZooSection.instance.helipadIndex, ZooSection.instance.GetActiveLotIndex());
 	}
@@ -181,11 +211,60 @@ public class RescueTests
 				RXRandom.PopSeed();
 				Assert.Equal(3, data.animals.Count);
 				Assert.Equal(AnimalRarity.Common, data.animals[0].rarity);
-				Assert.Equal(data.tokens.Count, data.tokens.Select(t => t.row * 5 + t.col).Distinct().Count());
-				Assert.All(data.tokens, t => Assert.True(t.col < 5 && t.row < 5));
+				Assert.Equal(data.tokens.Count, data.tokens.Select(t => t.row * Cols + t.col).Distinct().Count());
+				Assert.All(data.tokens, t => Assert.True(t.col < Cols && t.row < Config.CHIP_GRID_ROWS));
 				Assert.All(data.animals, a => Assert.Equal(a.tokenPattern.count, data.tokens.OfType<AnimalToken>().Count(t => t.animal == a && t.connectedTokens.Count == a.tokenPattern.count)));
 				Assert.Single(data.tokens.OfType<CoinToken>(), t => t.coinType == CoinType.Bux1);
 			}
 		}
+	}
+
+	[Fact]
+	public void ARescueThatFillsAPenBringsItsGardenAndCardWithoutARestart()
+	{
+		RegionData farm = null;
+		ScratchPage page = StartTrip(() => {
+			farm = Core.animalPedia.regions[0];
+			Core.playerData.tutorialAccounts.Set("FiveAnimal", 1);
+			Core.playerData.tutorialAccounts.Set("LevelUpAnimal", 1);
+			foreach (AnimalData animal in farm.animalDatas) {
+				Core.zooData.AddAnimalToZoo(animal);
+				Core.zooData.GetPenForAnimal(animal).count = Config.MAX_ANIMALS_PER_PEN - 1;
+			}
+		});
+		farm = Core.animalPedia.regions[0];
+		AnimalToken first = page.scratchData.tokens.OfType<AnimalToken>().First();
+		first.connectedTokens.ForEach(t => TapCell(page, t.col, t.row));
+		// The pen levels up, so the button shows after the level bar.
+		Host.Wait(3);
+		Assert.True(Host.TapLabel("ADD TO ZOO"));
+		Host.Wait(1);
+		EndTripAndGoBack(page);
+
+		Assert.True(Shows("NEW FARM GARDEN!"));
+		Assert.Contains(ZooSection.instance.GetLotDatas(), d => d is GardenLotData && ((GardenLotData)d).region == farm);
+	}
+
+	[Fact]
+	public void ATripWithEveryChipOpenOffersOnlyTheEndByItself()
+	{
+		ScratchPage page = StartTrip(() => Core.playerData.bux = 100);
+		for (int i = 0; i < page.grid.chips.Length; i++) {
+			if (page.grid.chips[i].hasBeenRevealed) continue;
+			TapCell(page, i % Cols, i / Cols);
+			Host.Wait(1.5f);
+			if (Host.TapLabel("ADD TO ZOO") || Host.TapLabel("Buy 5 more\nattempts")) i--;
+			Host.Wait(1);
+		}
+		Host.Wait(2);
+		Host.TapLabel("ADD TO ZOO");
+		Host.Wait(2);
+
+		Assert.Equal(Config.SCRATCHES_MAX, page.totalScratchesUsed);
+		Assert.True(Shows("You're out of\nrescue attempts :("));
+		Assert.False(page.ooaPopup.buyMoreButton.isVisible);
+		Assert.True(Host.TapLabel("I'm\ndone"));
+		Host.Wait(4);
+		Assert.True(Shows("Back to\nthe zoo"));
 	}
 }

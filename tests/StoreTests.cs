@@ -4,13 +4,10 @@ using System.Reflection;
 using GooglePlayGames;
 using UnityEngine;
 using Xunit;
+using static TestData;
 
 public class StoreTests
 {
-	static bool Shows(string text)
-	{
-		return Host.Labels().Any(l => l.text.Replace('\n', ' ') == text);
-	}
 
 	static void Tap(string text)
 	{

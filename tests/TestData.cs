@@ -1,12 +1,32 @@
+using System;
 using System.IO;
+using System.Linq;
+using UnityEngine;
 
-// A fresh, empty data folder for each start of the game.
+// Data folders and saves for starts of the game, and what its screen shows.
 public static class TestData
 {
+	// A fresh, empty data folder.
 	public static string NewFolder()
 	{
 		string path = Path.Combine(Path.GetTempPath(), "zoo-tests", Path.GetRandomFileName());
 		Directory.CreateDirectory(path);
 		return path;
+	}
+
+	// A folder with a save the game wrote itself: a first start, the changes given, then a save.
+	public static string NewSave(Action changes)
+	{
+		string folder = NewFolder();
+		Host.Start(folder);
+		changes();
+		Core.instance.SaveAllData();
+		return folder;
+	}
+
+	// Whether a visible label reads the text, line breaks read as spaces.
+	public static bool Shows(string text)
+	{
+		return Host.Labels().Any(l => l.text.Replace('\n', ' ') == text.Replace('\n', ' '));
 	}
 }

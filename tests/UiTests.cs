@@ -2,13 +2,10 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestData;
 
 public class UiTests
 {
-	static bool Shows(string text)
-	{
-		return Host.Labels().Any(l => l.text == text);
-	}
 
 	static void TapAndWait(string text)
 	{

@@ -1,15 +1,12 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static TestData;
 
 public class ZooTests
 {
 	static ZooSection Zoo { get { return ZooSection.instance; } }
 
-	static bool Shows(string text)
-	{
-		return Host.Labels().Any(l => l.text == text);
-	}
 
 	// A zoo whose pens are built, with the counts given, opened from the loaded data.
 	static PenData[] StartWithPens(params int[] duckAndGoatCounts)
