@@ -8,7 +8,6 @@ public class BusTests
 {
 	static BusGame Game { get { return BusGame.instance; } }
 
-
 	// Opens the office from the map and taps its parked bus the given number of times, 2 frames apart.
 	static void TapParkedBus(int taps)
 	{

@@ -6,17 +6,17 @@ using Xunit;
 public class CardTests
 {
 	// Starts a saved zoo of the first `pens` animals, `count` each, awake or asleep.
-	static string StartZoo(int pens, int count, bool asleep)
+	static string StartZoo(int pens, int count, bool asleep, Action changes = null)
 	{
-		string folder = TestData.NewFolder();
-		Host.Start(folder);
-		for (int i = 0; i < pens; i++) {
-			PenData pen = new PenData(Core.animalPedia.allAnimals[i], count);
-			pen.awakeTimer.ticksLeft = asleep ? 0 : pen.levelMaxAwakeTicks;
-			Core.zooData.penDatas.Add(pen);
-		}
-		Core.playerData.tutorialAccounts.Set("FiveAnimal", 1);
-		Core.instance.SaveAllData();
+		string folder = TestData.NewSave(() => {
+			for (int i = 0; i < pens; i++) {
+				PenData pen = new PenData(Core.animalPedia.allAnimals[i], count);
+				pen.awakeTimer.ticksLeft = asleep ? 0 : pen.levelMaxAwakeTicks;
+				Core.zooData.penDatas.Add(pen);
+			}
+			Core.playerData.tutorialAccounts.Set("FiveAnimal", 1);
+			changes?.Invoke();
+		});
 		Host.Start(folder);
 		Host.Wait(0.1f);
 		return folder;
@@ -153,8 +153,12 @@ public class CardTests
 		StartZoo(11, 5, false);
 		StartIncident(IncidentType.MissingAnimal);
 		MissingAnimalCard card = (MissingAnimalCard)Core.cardManager.cards[0];
-		Core.animalPedia.regions.ForEach(region => Core.cardManager.AddCard(new GardenTrophyCard(region)));
+		Core.animalPedia.regions.ForEach(region => {
+			region.SetHasGarden(true);
+			Core.cardManager.AddCard(new GardenTrophyCard(region));
+		});
 		Host.Wait(0.1f);
+		Assert.False(card.isVisible);
 
 		ZooSection.instance.GoToLot(ZooSection.instance.GetLotDatas().FindIndex(d => d is PenLotData && ((PenLotData)d).penData == card.penData), true);
 		Host.Wait(0.1f);
@@ -217,15 +221,17 @@ public class CardTests
 	[Fact]
 	public void RatingCardOpensTheStorePageOnce()
 	{
-		StartZoo(0, 0, false);
-		Core.cardManager.AddCard(new AskForRatingCard());
-		Host.Wait(0.5f);
+		// Played for more than 35 minutes: the next check, a minute on, asks.
+		StartZoo(0, 0, false, () => Core.playerData.totalInGameTicks = 36 * Constants.TICKS_IN_A_MINUTE);
+		Host.Wait(61);
 		Assert.True(Host.TapLabel("ENJOYING THE ZOO?"));
 		Assert.True(Host.TapLabel("Rate!"));
 		Host.Wait(0.1f);
 
 		Assert.Equal(Config.RATE_ME_URL, Application.openedURL);
 		Assert.Equal(1, PlayerPrefs.GetInt("hasAskedForRating"));
+		Assert.Empty(Core.cardManager.cards);
+		Host.Wait(61);
 		Assert.Empty(Core.cardManager.cards);
 	}
 

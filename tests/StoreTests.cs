@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using GooglePlayGames;
 using UnityEngine;
 using Xunit;
@@ -8,7 +7,6 @@ using static TestData;
 
 public class StoreTests
 {
-
 	static void Tap(string text)
 	{
 		Assert.True(Host.TapLabel(text), text);
@@ -70,9 +68,19 @@ public class StoreTests
 		finally
 		{
 			Unibiller.testCompletesPurchases = false;
-			// The bought flag is static and one-way: clear it so later tests start unbought.
-			typeof(StoreManager).GetField("_zoopediaPurchased", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		}
+	}
+
+	[Fact]
+	public void TheFreeVideoGivesOneBux()
+	{
+		Host.Start(TestData.NewFolder());
+		Tap("MENU");
+		Tap("STORE");
+		Tap("Close");
+		Tap("GET FREE DISCOBUX");
+		Tap("Ok!");
+		Assert.Equal(1, Core.playerData.bux);
 	}
 
 	[Fact]

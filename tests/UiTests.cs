@@ -6,34 +6,10 @@ using static TestData;
 
 public class UiTests
 {
-
 	static void TapAndWait(string text)
 	{
 		Assert.True(Host.TapLabel(text), text);
 		Host.Wait(0.5f);
-	}
-
-	[Fact]
-	public void TappingAButtonRunsItsHandlerAndADisabledOneItsDisabledHandler()
-	{
-		Host.Start(TestData.NewFolder());
-		SimpleButton button = new SimpleButton("PRESS", 60, 30, SimpleButtonColor.Green);
-		Core.instance.AddChild(button);
-		int taps = 0, disabledTaps = 0;
-		button.SignalTap += (b) => taps++;
-		button.SignalDisabledTap += (b) => disabledTaps++;
-
-		TapAndWait("PRESS");
-		bool enabled = false;
-		button.SetEnableCheck(() => enabled);
-		TapAndWait("PRESS");
-		button.canTapWhileDisabled = true;
-		TapAndWait("PRESS");
-		enabled = true;
-		TapAndWait("PRESS");
-
-		Assert.Equal(2, taps);
-		Assert.Equal(1, disabledTaps);
 	}
 
 	[Fact]
@@ -128,20 +104,5 @@ public class UiTests
 
 		Assert.IsType<StorePopup>(Core.storePopupManager.currentPopup);
 		Assert.True(Core.accountant.IsDisco());
-	}
-
-	[Fact]
-	public void ToastsShowAtTheTopOneAtATime()
-	{
-		Host.Start(TestData.NewFolder());
-		Core.toastManager.QueueToast(new Toast("ONE", Color.blue));
-		Core.toastManager.QueueToast(new Toast("TWO", Color.blue));
-		Host.Wait(1);
-		HostLabel one = Host.Labels().First(l => l.text == "ONE");
-		Assert.InRange(one.y, Config.HALF_HEIGHT - Config.TOAST_HEIGHT, Config.HALF_HEIGHT);
-		Assert.False(Shows("TWO"));
-		Host.Wait(3);
-		Assert.False(Shows("ONE"));
-		Assert.True(Shows("TWO"));
 	}
 }

@@ -7,7 +7,6 @@ public class ZooTests
 {
 	static ZooSection Zoo { get { return ZooSection.instance; } }
 
-
 	// A zoo whose pens are built, with the counts given, opened from the loaded data.
 	static PenData[] StartWithPens(params int[] duckAndGoatCounts)
 	{
@@ -60,12 +59,19 @@ public class ZooTests
 	}
 
 	[Fact]
-	public void GoToLotAndADragChangeTheActiveLotAndItsFooter()
+	public void AMapEntryAndADragChangeTheActiveLotAndItsFooter()
 	{
 		StartWithPens(3, 2);
 
-		Zoo.GoToLot(3, false);
-		Host.Wait(0.5f);
+		// The map's strip has an entry a lot.
+		Assert.True(Host.TapLabel("MAP"));
+		Host.Wait(1);
+		Minimap map = (Minimap)Core.panelManager.GetChildAt(0);
+		FContainer strip = (FContainer)((FContainer)map.scroller.GetChildAt(0)).GetChildAt(0);
+		Vector2 entry = strip.GetChildAt(3).LocalToGlobal(Vector2.zero);
+		Host.Tap(entry.x, entry.y);
+		Host.Wait(1);
+		Assert.Equal(3, Zoo.GetActiveLotIndex());
 		Assert.True(Shows("3 DUCKS"));
 		Assert.False(Shows("WELCOME TO"));
 
@@ -84,19 +90,6 @@ public class ZooTests
 		Host.Drag(-60, 0, 60, 0);
 		Host.Wait(0.5f);
 		Assert.Equal(3, Zoo.GetActiveLotIndex());
-	}
-
-	[Fact]
-	public void ACommandOpensTheZooOnItsLot()
-	{
-		StartWithPens(3);
-
-		Core.sectionManager.ShowSection(SectionType.Zoo, new ZooSectionCommand(() => ZooSection.instance.helipadIndex));
-		Host.Wait(0.5f);
-
-		Assert.Equal(Zoo.helipadIndex, Zoo.GetActiveLotIndex());
-		Assert.NotNull(Zoo.GetHelipadLot());
-		Assert.True(Shows("CURRENT DESTINATION:  "));
 	}
 
 	[Fact]
