@@ -4,12 +4,10 @@ using UnityEngine;
 
 public class FLabel : FMeshNode
 {
-	public FFont font;
 	string _text;
 
 	public FLabel(string fontName, string text)
 	{
-		font = Futile.atlasManager.GetFontWithName(fontName);
 		this.text = text;
 	}
 

@@ -13,7 +13,6 @@ public class FNode
 	internal Action[] _listeners = new Action[3];
 
 	public FContainer container { get { return _container; } }
-	public FStage stage { get { return _stage; } }
 	public bool isOnStage { get { return _stage != null; } }
 	// Drawing index on stage: later drawn nodes come first for touches.
 	public int touchPriority { get { return _depth; } }

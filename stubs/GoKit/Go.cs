@@ -2,7 +2,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum DuplicatePropertyRuleType { None, RemoveRunningProperty, DontAddCurrentProperty }
+public enum DuplicatePropertyRuleType { None, RemoveRunningProperty }
 
 public class Go : MonoBehaviour
 {
@@ -27,7 +27,6 @@ public class Go : MonoBehaviour
 			foreach (string name in config.props.Keys)
 			{
 				if (duplicatePropertyRule == DuplicatePropertyRuleType.RemoveRunningProperty) running.props.Remove(name);
-				else if (duplicatePropertyRule == DuplicatePropertyRuleType.DontAddCurrentProperty && running.props.ContainsKey(name)) tween.props.Remove(name);
 			}
 		}
 		_tweens.Add(tween);
