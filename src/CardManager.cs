@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The zoo's cards, one under another at the top left, shown while the zoo section is. A card with the key of one already there takes its place; others slide
-/// in on top when isNew (just happened), or join at the bottom. Cards that no longer apply are
-/// dropped every frame; only the first few are shown.
+/// The zoo's cards, one under another at the top left, shown while the zoo section is. A card with
+/// the key of one already there takes its place; others slide in on top when isNew (just
+/// happened), or join at the bottom. Cards that no longer apply are dropped every frame; only the
+/// first few are shown.
 /// </summary>
 public class CardManager : FContainer
 {
