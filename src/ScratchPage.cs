@@ -62,12 +62,12 @@ public class ScratchPage : ExplorePage
 	}
 
 	/// <summary>
-	/// With no attempts and no covered chip left no tap can end the trip, so the out-of-attempts
-	/// popup opens by itself, once.
+	/// With no attempts and no covered chip left (each attempt uncovers one) no tap can end the
+	/// trip, so the out-of-attempts popup opens by itself, once.
 	/// </summary>
 	private void HandleUpdate()
 	{
-		if (!_isOutOfChipsOffered && scratchCount == 0 && grid.chips != null && System.Array.TrueForAll(grid.chips, c => c.hasBeenRevealed)) {
+		if (!_isOutOfChipsOffered && scratchCount == 0 && totalScratchesUsed == grid.chipCount) {
 			HandleOutOfScratchesTap();
 			_isOutOfChipsOffered = ooaPopup != null;
 		}
