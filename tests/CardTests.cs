@@ -79,10 +79,7 @@ public class CardTests
 	{
 		StartZoo(10, 3, true);
 		Assert.Equal(1, Shown("WAKE ALL WITH A DISCO!"));
-		foreach (string text in new[] { "MENU", "OPTIONS", "Advanced Options", "Off" }) {
-			Assert.True(Host.TapLabel(text), text);
-			Host.Wait(1);
-		}
+		foreach (string text in new[] { "MENU", "OPTIONS", "Advanced Options", "Off" }) TestData.Tap(text);
 
 		Assert.True(Core.settingsData.toddlerModeOn);
 		Assert.Equal(0, Shown("WAKE ALL WITH A DISCO!"));

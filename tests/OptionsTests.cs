@@ -5,12 +5,6 @@ using static TestData;
 
 public class OptionsTests
 {
-	static void Tap(string text)
-	{
-		Assert.True(Host.TapLabel(text), text);
-		Host.Wait(1);
-	}
-
 	static void OpenOptions()
 	{
 		Tap("MENU");

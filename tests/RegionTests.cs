@@ -4,12 +4,6 @@ using static TestData;
 
 public class RegionTests
 {
-	static void Tap(string text)
-	{
-		Assert.True(Host.TapLabel(text), text);
-		Host.Wait(1);
-	}
-
 	static void OpenHangar()
 	{
 		Tap("MAP");

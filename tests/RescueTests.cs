@@ -43,10 +43,8 @@ public class RescueTests
 		UseAllAttempts(page);
 		TapCell(page, Cols - 1, Config.CHIP_GRID_ROWS - 1);
 		Host.Wait(1);
-		Assert.True(Host.TapLabel("I'm\ndone"));
-		Host.Wait(4);
-		Assert.True(Host.TapLabel("Back to\nthe zoo"));
-		Host.Wait(1);
+		Tap("I'm\ndone", 4);
+		Tap("Back to\nthe zoo");
 	}
 
 	[Fact]
@@ -57,12 +55,9 @@ public class RescueTests
 			Core.playerData.currentRegion = Core.animalPedia.regions[0];
 		}));
 		int coins = Core.playerData.coins, cost = Core.animalPedia.regions[0].GetExploreCost();
-		Assert.True(Host.TapLabel("MAP"));
-		Host.Wait(1);
-		Assert.True(Host.TapLabel("HELIPAD"));
-		Host.Wait(1);
-		Assert.True(Host.TapLabel("START RESCUE!"));
-		Host.Wait(3);
+		Tap("MAP");
+		Tap("HELIPAD");
+		Tap("START RESCUE!", 3);
 
 		Assert.IsType<ExploreSection>(Core.sectionManager.currentSection);
 		Assert.Equal(coins - cost, Core.playerData.coins);

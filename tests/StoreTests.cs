@@ -7,12 +7,6 @@ using static TestData;
 
 public class StoreTests
 {
-	static void Tap(string text)
-	{
-		Assert.True(Host.TapLabel(text), text);
-		Host.Wait(1);
-	}
-
 	static void SignIn()
 	{
 		LeaderboardManager.ShowGPGSSignIn("cloud services");

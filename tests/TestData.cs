@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using Xunit;
 
 // Data folders and saves for starts of the game, and what its screen shows.
 public static class TestData
@@ -22,6 +23,13 @@ public static class TestData
 		changes();
 		Core.instance.SaveAllData();
 		return folder;
+	}
+
+	// A tap on the label, which must be there, then the frames of the wait.
+	public static void Tap(string text, float wait = 1)
+	{
+		Assert.True(Host.TapLabel(text), text);
+		Host.Wait(wait);
 	}
 
 	// Whether a visible label reads the text, line breaks read as spaces.

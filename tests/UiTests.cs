@@ -6,12 +6,6 @@ using static TestData;
 
 public class UiTests
 {
-	static void TapAndWait(string text)
-	{
-		Assert.True(Host.TapLabel(text), text);
-		Host.Wait(0.5f);
-	}
-
 	[Fact]
 	public void PopupsShownWhileOneIsOpenWaitAndFollowInTurn()
 	{
@@ -23,10 +17,10 @@ public class UiTests
 		Assert.True(Shows("FIRST"));
 		Assert.False(Shows("SECOND"));
 
-		TapAndWait("Ok!");
+		Tap("Ok!", 0.5f);
 		Assert.Null(first.container);
 		Assert.True(Shows("SECOND"));
-		TapAndWait("Ok!");
+		Tap("Ok!", 0.5f);
 		Assert.False(Core.popupManager.IsShowing());
 	}
 
@@ -35,33 +29,33 @@ public class UiTests
 	{
 		Host.Start(TestData.NewFolder());
 		Assert.False(Shows("DISCO"));
-		TapAndWait("MENU");
+		Tap("MENU", 0.5f);
 		Assert.False(Shows("MENU"));
-		TapAndWait("OPTIONS");
+		Tap("OPTIONS", 0.5f);
 		Assert.True(Shows("Advanced Options"));
-		TapAndWait("Close");
+		Tap("Close", 0.5f);
 		Assert.False(Shows("Advanced Options"));
 
-		TapAndWait("MENU");
-		TapAndWait("STORE");
+		Tap("MENU", 0.5f);
+		Tap("STORE", 0.5f);
 		Assert.True(Shows("GET FREE DISCOBUX") && Shows("100 $"));
-		TapAndWait("Close");
+		Tap("Close", 0.5f);
 		Assert.False(Shows("100 $"));
-		TapAndWait("Close");
+		Tap("Close", 0.5f);
 
-		TapAndWait("MENU");
-		TapAndWait("TIPS");
+		Tap("MENU", 0.5f);
+		Tap("TIPS", 0.5f);
 		Assert.IsType<TipsPopup>(Core.popupManager.currentPopup);
-		TapAndWait("Close");
+		Tap("Close", 0.5f);
 		Assert.False(Core.popupManager.IsShowing());
-		TapAndWait("MENU");
-		TapAndWait("HIGH SCORES");
+		Tap("MENU", 0.5f);
+		Tap("HIGH SCORES", 0.5f);
 		Assert.True(Shows("Achievements"));
-		TapAndWait("Cancel");
+		Tap("Cancel", 0.5f);
 
-		TapAndWait("MAP");
+		Tap("MAP", 0.5f);
 		Assert.True(Shows("HELIPAD"));
-		TapAndWait("Close");
+		Tap("Close", 0.5f);
 		Assert.True(Shows("MENU") && Shows("MAP"));
 	}
 
@@ -79,11 +73,11 @@ public class UiTests
 		Host.Start(TestData.NewFolder());
 		Core.playerData.bux = 10;
 		StartDiscoWithAPen();
-		TapAndWait("DISCO");
+		Tap("DISCO", 0.5f);
 		int due = Core.accountant.GetCoinsRemainingInDisco();
 		int coins = Core.playerData.coins;
 		Assert.True(due > 0);
-		TapAndWait("Rush Now");
+		Tap("Rush Now", 0.5f);
 
 		Assert.False(Core.accountant.IsDisco());
 		Assert.False(Shows("DISCO"));
@@ -97,10 +91,10 @@ public class UiTests
 		Host.Start(TestData.NewFolder());
 		StartDiscoWithAPen();
 
-		TapAndWait("DISCO");
-		TapAndWait("Rush Now");
+		Tap("DISCO", 0.5f);
+		Tap("Rush Now", 0.5f);
 		Assert.True(Shows("Not Enough Bux"));
-		TapAndWait("Store");
+		Tap("Store", 0.5f);
 
 		Assert.IsType<StorePopup>(Core.storePopupManager.currentPopup);
 		Assert.True(Core.accountant.IsDisco());
