@@ -661,7 +661,7 @@ public class Accountant
             PenData penData = datas[i];
             if (penData.awakeTimer.ticksLeft > 0 && penData.buildTimer.ticksLeft <= 0)
             {
-                double levelCPM = penData.levelCoinsPerMinute;
+                double levelCPM = penData.levelCoinsPerMinute * penData.GetMultiplier();
                 coinsPerMinute += levelCPM;
             }
         }

@@ -53,7 +53,7 @@ public class AnimalScratchTab : ScratchTab {
 		// Polls every 30 frames. Once the animal stops being a mystery, the title is replaced once
 		// and polling stops.
 		if(shouldCheckForMystery && Time.frameCount % 30 == 0 && !animal.IsMystery()) {
-			titleLabel.text = animal.GetAnimalTitle();
+			titleLabel.text = animal.GetAnimalTitle().ToUpper();
 			shouldCheckForMystery = false;
 		}
 		

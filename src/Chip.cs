@@ -62,7 +62,7 @@ public class Chip : FContainer {
 			if(highlight != null) {
 				// The fade-in is stopped first so it cannot fight the fade-out.
 				Go.killAllTweensWithTarget(highlight);
-				Go.to(highlight, 0.2f, new TweenConfig().floatProp("alpha", 0));
+				Go.to(highlight, 0.2f, new TweenConfig().floatProp("alpha", 0).removeWhenComplete());
 				
 				highlight.button.SignalPress -= HandleButtonTap;
 				

@@ -75,6 +75,8 @@ public class DataManager
 			if (json.ContainsKey(md.slug)) {
 				string s = json[md.slug].ToString();
 				md.InitWithJSON(Json.Deserialize(s) as Dictionary<string,object>);
+			} else {
+				md.InitDefault();
 			}
 		}
 	}

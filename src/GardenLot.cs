@@ -57,7 +57,7 @@ public class GardenLot : Lot {
 		_entityArea.bounds.x = (Config.LOT_WIDTH - targetWidth) / 2;
 		_entityArea.bounds.width = targetWidth;
 		_entityArea.bounds.y = Config.WALKWAY_ROWS * 12 + 4;
-		_entityArea.bounds.height = targetHeight - _entityArea.bounds.y - 4;
+		_entityArea.bounds.height = targetHeight - _entityArea.bounds.y;
 
 		// Each grass strip takes half of what the path leaves; a lot 20 wider than the path gives
 		// strips of 10.
@@ -241,16 +241,15 @@ public class GardenLot : Lot {
 	}
 
 	/// <summary>
-	/// Despite the name, this goes through AddZooCollidable, so the entity is added to the shared
-	/// visitor area and tracked for removal, while its area argument is _entityArea.
+	/// Adds to _entityArea at lot-local coordinates, like the overload below.
 	/// </summary>
 	CollidableEntity AddGardenCollidable(CollidableData collidableData, float startX, float startY) {
-		return AddZooCollidable(new CollidableEntity(collidableData, _entityArea, startX, startY));
+		return AddGardenCollidable(new CollidableEntity(collidableData, _entityArea, startX, startY));
 	}
 
 	/// <summary>
-	/// This overload adds only to _entityArea and is not tracked, so trophies go away along with
-	/// the lot rather than through Destroy.
+	/// This overload adds only to _entityArea and is not tracked, so garden entities go away along
+	/// with the lot rather than through Destroy.
 	/// </summary>
 	CollidableEntity AddGardenCollidable(CollidableEntity entity) {
 		_entityArea.AddEntity(entity);

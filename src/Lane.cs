@@ -118,10 +118,9 @@ public class LiveCar : FunkyEntity {
 	}
 
 	public void Explode() {
-		lane.HandleCarExplode(this);
 		if(hasExploded) return;
 		hasExploded = true;
-		
+		lane.HandleCarExplode(this);
 	}
 	
 	public override void Advance() {

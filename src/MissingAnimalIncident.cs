@@ -55,6 +55,7 @@ public class MissingAnimalIncident : Incident
 				endPens.Add(startPen);
 			}
 		}
+		totalMissing = endPens.Count;
 	}
 
 	public void UpdateHeaderLabel()

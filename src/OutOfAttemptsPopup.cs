@@ -171,8 +171,7 @@ public class OutOfAttemptsPopup : FContainer {
 			
 			didBuyMore = true;
 			
-			// This text says 5 regardless of scratchesToBuy, which is what actually gets granted.
-			AlertPopup popup = new AlertPopup("Thanks For Watching", "Here are 5 more attempts!", 80, false);
+			AlertPopup popup = new AlertPopup("Thanks For Watching", "Here are " + scratchesToBuy + " more attempt" + scratchesToBuy.PluralS() + "!", 80, false);
 			popup.okButton.SignalTap += delegate(SimpleButton ok2) {
 				Close(0.0f);
 			};

@@ -45,7 +45,7 @@ public class PenLotFooter : Footer
 				_statusLabel.text = "ASLEEP! TAP TO WAKE";
 				break;
 			default:
-				_statusLabel.text = "AWAKE: " + FormatTicks(penData.awakeTimer.ticksLeft) + "   " + Math.Round(penData.levelCoinsPerMinute, 1) + DZFonts.SPACE_COIN + " / MIN";
+				_statusLabel.text = "AWAKE: " + FormatTicks(penData.awakeTimer.ticksLeft) + "   " + Math.Round(penData.levelCoinsPerMinute * penData.GetMultiplier(), 1) + DZFonts.SPACE_COIN + " / MIN";
 				break;
 		}
 	}

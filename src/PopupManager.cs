@@ -87,12 +87,11 @@ public class PopupManager : FContainer
 
 	public void CloseThenShowPopup(Popup popup)
 	{
-		// The new popup is queued before the close, so CloseCurrentPopup picks it up straight
-		// away; this only works if the queue was empty, otherwise it shows after the earlier
-		// entries.
+		// The new popup is queued at the front before the close, so CloseCurrentPopup picks it up
+		// straight away, ahead of earlier entries.
 		if(_currentPopup != null)
 		{
-			ShowPopup(popup, false);
+			ShowPopup(popup, true);
 			CloseCurrentPopup();
 		}
 		else

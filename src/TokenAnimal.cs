@@ -42,7 +42,7 @@ public class TokenAnimal : FContainer {
 
 	private void HandleUpdate() {
 		if (shouldWiggle) {
-			float anchorY = -sprite.localRect.height;
+			float anchorY = -sprite.localRect.height * _anchorY;
 			float t = Mathf.Sin((Time.time - wiggleBaseTime) * 15);
 			// Scale X swings between 0.925 and 1.025 while Y is its reciprocal, so the area stays
 			// roughly constant.

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
 using GooglePlayGames;
 using UnityEngine;
 using Xunit;
@@ -145,13 +147,22 @@ public class StoreTests
 		Assert.True(Shows("No save found"));
 
 		string second = TestData.NewFolder();
-		File.Copy(Path.Combine(first, "cloud.json"), Path.Combine(second, "cloud.json"));
+		// The cloud save is from a version without the stats block.
+		string cloud = Path.Combine(second, "cloud.json");
+		var values = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Path.Combine(first, "cloud.json")));
+		string global = values.Keys.Single(k => k.StartsWith("device_global_"));
+		var blocks = (Dictionary<string, object>)Json.Deserialize(values[global]);
+		blocks.Remove("stats");
+		values[global] = Json.Serialize(blocks);
+		File.WriteAllText(cloud, JsonSerializer.Serialize(values));
 		Host.Start(second);
+		Core.statsData.ModifyStat("freeAni_Duck", 1);
 		SignIn();
 		OpenCloud();
 		Tap("Load Best Save");
 		Assert.True(Shows("Loaded!"));
 		Assert.Equal(321, Core.playerData.bux);
+		Assert.Equal(0, Core.statsData.GetStat("freeAni_Duck"));
 	}
 
 	[Fact]

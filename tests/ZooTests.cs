@@ -120,6 +120,16 @@ public class ZooTests
 		PenData duck = StartWithPens(3)[0];
 		Assert.True(Shows("3 ANIMALS   1" + DZFonts.SPACE_COIN + " / MIN"));
 
+		// A saved wake-up bonus raises the rate as it raises the coins credited.
+		duck.wakeUpBonus = 100;
+		Host.Frame();
+		Assert.True(Shows("3 ANIMALS   2" + DZFonts.SPACE_COIN + " / MIN"));
+		Zoo.GoToLot(3, true);
+		Host.Wait(0.1f);
+		Assert.Contains(Host.Labels(), l => l.text.StartsWith("AWAKE: ") && l.text.EndsWith("   2" + DZFonts.SPACE_COIN + " / MIN"));
+		Zoo.GoToLot(Zoo.entranceIndex, true);
+		Host.Wait(0.1f);
+
 		duck.awakeTimer.ticksLeft = 0;
 		Core.accountant.ForceAdvance(0);
 		Host.Frame();
