@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.Json;
 using GooglePlayGames;
 using UnityEngine;
 using Xunit;
@@ -148,13 +147,12 @@ public class StoreTests
 
 		string second = TestData.NewFolder();
 		// The cloud save is from a version without the stats block.
-		string cloud = Path.Combine(second, "cloud.json");
-		var values = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Path.Combine(first, "cloud.json")));
+		var values = (Dictionary<string, object>)Json.Deserialize(File.ReadAllText(Path.Combine(first, "cloud.json")));
 		string global = values.Keys.Single(k => k.StartsWith("device_global_"));
-		var blocks = (Dictionary<string, object>)Json.Deserialize(values[global]);
+		var blocks = (Dictionary<string, object>)Json.Deserialize((string)values[global]);
 		blocks.Remove("stats");
 		values[global] = Json.Serialize(blocks);
-		File.WriteAllText(cloud, JsonSerializer.Serialize(values));
+		File.WriteAllText(Path.Combine(second, "cloud.json"), Json.Serialize(values));
 		Host.Start(second);
 		Core.statsData.ModifyStat("freeAni_Duck", 1);
 		SignIn();
