@@ -41,8 +41,8 @@ public class AdminLot : Lot {
 		_floorTileMap.y = 0;
 		_backgroundContainer.AddChild(_floorTileMap);
 
-		float parkingLotHeight = Config.WALKWAY_ROWS * 12;
-		// The parking strip takes WALKWAY_ROWS*12 of the visible height; the grass part and wall
+		float parkingLotHeight = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
+		// The parking strip takes WALKWAY_ROWS*TILE_HEIGHT of the visible height; the grass part and wall
 		// fill the rest, 3 shorter.
 		float grassLotHeight = Config.LOT_VISIBLE_HEIGHT - parkingLotHeight - 3;
 
@@ -86,11 +86,11 @@ public class AdminLot : Lot {
 		int numLines = (int) (Config.LOT_HEIGHT / parkingLineHeight) + 1;
 		float firstLineY = parkingLineHeight;
 		List<float> availableYSpaces = new List<float>();
-		int parkingLinesPerSide = 4;
+		int wheelchairLineIndex = 4;
 		for (int i=0;i<numLines;i++) {
 			// Line index 4 holds the wheelchair spot instead of a line; index 3 adds no spot, so
 			// no car is placed right above the wheelchair sign.
-			if (i == parkingLinesPerSide) {
+			if (i == wheelchairLineIndex) {
 				FSprite wheelChairSprite = new FSprite("Region/AdminLot/wheelchairparking");
 				wheelChairSprite.SetPosition(lotInsetX - parkingSpotWidth/2, firstLineY + i * parkingLineHeight + 1);
 				pavementContainer.AddChild(wheelChairSprite);
@@ -105,7 +105,7 @@ public class AdminLot : Lot {
 				parkingLineSprite.width = parkingSpotWidth;
 				parkingLineSprite.height = 1;
 				_parkingLineContainer.AddChild(parkingLineSprite);
-				if (i != parkingLinesPerSide - 1) {
+				if (i != wheelchairLineIndex - 1) {
 					availableYSpaces.Add(parkingLineSprite.y + 4);
 				}
 			}
@@ -189,8 +189,8 @@ public class AdminLot : Lot {
 		CollidableData fencesDataVert = new CollidableData(path + "objects/fencepost", new RXRect(-4, -2, 8, 4)).SetAnchor(0.5f, 0.1f);
 		CollidableData lightPostCD = new CollidableData(path + "objects/light_on", new RXRect(0, 0, 0, 0)).SetAnchor(0.5f, 0.5f);
 
-		AddCollidable(fencesDataHoriz, lotWidth - 8 + 8, Config.WALKWAY_ROWS * 12 + 1.5f);
-		CollidableEntity vert = AddCollidable(fencesDataVert, lotWidth - 10, Config.WALKWAY_ROWS * 12 + 2);
+		AddCollidable(fencesDataHoriz, lotWidth - 8 + 8, Config.WALKWAY_ROWS * Config.TILE_HEIGHT + 1.5f);
+		CollidableEntity vert = AddCollidable(fencesDataVert, lotWidth - 10, Config.WALKWAY_ROWS * Config.TILE_HEIGHT + 2);
 		AddCollidable(lightPostCD, vert.x, vert.y + 8);
 
 		adminBuildingCollidable = AddCollidable(buildingCD, lotOffsetX, lotOffsetY);
@@ -223,7 +223,7 @@ public class AdminLot : Lot {
 		}
 
 		AddCollidable(leftBoundary, -47 + lotInsetX, -1);
-		AddCollidable(leftBoundary, (lotWidth - 8), Config.WALKWAY_ROWS * 12);
+		AddCollidable(leftBoundary, (lotWidth - 8), Config.WALKWAY_ROWS * Config.TILE_HEIGHT);
 		AddCollidable(topBoundary, -50, lotHeight - 20);
 	}
 
@@ -245,8 +245,8 @@ public class AdminLot : Lot {
 		if (currentTier != Core.tierManager.currentTier) {
 			currentTier = Core.tierManager.currentTier;
 			string path = "Region/AdminLot/";
-			string tierName = "admin_building_" + currentTier.name;
-			adminBuildingCollidable.mainSprite.SetElementByName(path + tierName);
+			string spriteName = "admin_building_" + currentTier.name;
+			adminBuildingCollidable.mainSprite.SetElementByName(path + spriteName);
 		}
 	}
 

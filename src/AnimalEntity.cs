@@ -212,9 +212,9 @@ public class AnimalEntity : Entity, IHoppingEntity
 			if(this.hopper.isMoving)
 			{
 				// This gives one full sine wobble of ±15 degrees per jump.
-				float ratio3 = this.hopper.jumpingTimeToUse / this.hopper.timePerJump;
+				float jumpProgress = this.hopper.jumpingTimeToUse / this.hopper.timePerJump;
 				
-				this.mainSprite.rotation = Mathf.Sin(ratio3 * Mathf.PI * 2.0f) * 15.0f;
+				this.mainSprite.rotation = Mathf.Sin(jumpProgress * Mathf.PI * 2.0f) * 15.0f;
 			}
 		}
 		

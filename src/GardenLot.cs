@@ -56,7 +56,7 @@ public class GardenLot : Lot {
 		float targetHeight = Config.LOT_VISIBLE_HEIGHT - 4;
 		_entityArea.bounds.x = (Config.LOT_WIDTH - targetWidth) / 2;
 		_entityArea.bounds.width = targetWidth;
-		_entityArea.bounds.y = Config.WALKWAY_ROWS * 12 + 4;
+		_entityArea.bounds.y = Config.WALKWAY_ROWS * Config.TILE_HEIGHT + 4;
 		_entityArea.bounds.height = targetHeight - _entityArea.bounds.y;
 
 		// Each grass strip takes half of what the path leaves; a lot 20 wider than the path gives
@@ -75,14 +75,14 @@ public class GardenLot : Lot {
 		_grassLeft = new FRepeatMeshSprite("Region/Farm/bg/empty", grassWidth, Config.LOT_HEIGHT + 5);
 		_grassLeft.SetAnchor(0, 0);
 		_grassLeft.x = 0;
-		_grassLeft.y = Config.WALKWAY_ROWS * 12;
+		_grassLeft.y = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
 		_backgroundContainer.AddChild(_grassLeft);
 
 		// Initialize the grass on the right
 		_grassRight = new FRepeatMeshSprite("Region/Farm/bg/empty", grassWidth, Config.LOT_HEIGHT);
 		_grassRight.SetAnchor(0, 0);
 		_grassRight.x = Config.LOT_WIDTH - grassWidth;
-		_grassRight.y = Config.WALKWAY_ROWS * 12;
+		_grassRight.y = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
 		_backgroundContainer.AddChild(_grassRight);
 
 		_pathTileMap = new FRepeatMeshSprite("Walls/concrete", Config.GARDEN_PATH_WIDTH + 6, Config.LOT_HEIGHT);
@@ -90,43 +90,43 @@ public class GardenLot : Lot {
 		// The path is drawn 6 wider than the path width and shifted left by 3, so it reaches under
 		// both path walls.
 		_pathTileMap.x = (Config.LOT_WIDTH / 2f) - (Config.GARDEN_PATH_WIDTH / 2) - 3;
-		_pathTileMap.y = Config.WALKWAY_ROWS * 12;
+		_pathTileMap.y = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
 		_backgroundContainer.AddChild(_pathTileMap);
 
 		// Initialize the walkway container
 		FAtlasElement[] walkwayElements = RXArrayUtil.CreateArrayFilledWithItem(Futile.atlasManager.GetElementWithName("Walls/concrete"), cols * Config.WALKWAY_ROWS);
-		_backgroundContainer.AddChild(_walkwayTileMap = new FSimpleTileMap(walkwayElements, cols, Config.WALKWAY_ROWS, 16, 12));
+		_backgroundContainer.AddChild(_walkwayTileMap = new FSimpleTileMap(walkwayElements, cols, Config.WALKWAY_ROWS, Config.TILE_WIDTH, Config.TILE_HEIGHT));
 		_walkwayTileMap.SetAnchor(0, 0);
 
 		_leftPathWall = new FRepeatMeshSprite("Walls/comboWall", 16, Config.LOT_HEIGHT);
 		_leftPathWall.SetAnchor(0, 0);
 		_leftPathWall.x = grassWidth - 14;
-		_leftPathWall.y = Config.WALKWAY_ROWS * 12;
+		_leftPathWall.y = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
 		_backgroundContainer.AddChild(_leftPathWall);
 
 		_rightPathWall = new FRepeatMeshSprite("Walls/comboWall", 16, Config.LOT_HEIGHT);
 		_rightPathWall.SetAnchor(0, 0);
 		_rightPathWall.x = Config.LOT_WIDTH - grassWidth - 2;
-		_rightPathWall.y = Config.WALKWAY_ROWS * 12;
+		_rightPathWall.y = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
 		_backgroundContainer.AddChild(_rightPathWall);
 
 		_leftFence = new FRepeatMeshSprite("Garden/Fence", grassWidth, 16);
 		_leftFence.SetAnchor(0, 0);
 		_leftFence.x = 0;
-		_leftFence.y = Config.WALKWAY_ROWS * 12;
+		_leftFence.y = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
 		_entityArea.frontContainer.AddChild(_leftFence);
 
 		_rightFence = new FRepeatMeshSprite("Garden/Fence", grassWidth, 16);
 		_rightFence.SetAnchor(0, 0);
 		_rightFence.x = Config.LOT_WIDTH - grassWidth;
-		_rightFence.y = Config.WALKWAY_ROWS * 12;
+		_rightFence.y = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
 		_entityArea.frontContainer.AddChild(_rightFence);
 
 		// These rects are in visitor-area coordinates, so they include the lot offset and keep
 		// visitors off the grass strips. The same instances are passed to RemoveBlockingRect in
 		// Destroy, so they must not be replaced.
-		_leftBlockingRect = new RXRect((index * Config.LOT_WIDTH), Config.WALKWAY_ROWS * 12, grassWidth, Config.LOT_HEIGHT);
-		_rightBlockingRect = new RXRect((index * Config.LOT_WIDTH) + Config.LOT_WIDTH - grassWidth, Config.WALKWAY_ROWS * 12, grassWidth, Config.LOT_HEIGHT);
+		_leftBlockingRect = new RXRect((index * Config.LOT_WIDTH), Config.WALKWAY_ROWS * Config.TILE_HEIGHT, grassWidth, Config.LOT_HEIGHT);
+		_rightBlockingRect = new RXRect((index * Config.LOT_WIDTH) + Config.LOT_WIDTH - grassWidth, Config.WALKWAY_ROWS * Config.TILE_HEIGHT, grassWidth, Config.LOT_HEIGHT);
 
 		ZooSection.instance.visitorArea.AddBlockingRect(_leftBlockingRect);
 		ZooSection.instance.visitorArea.AddBlockingRect(_rightBlockingRect);
@@ -153,28 +153,28 @@ public class GardenLot : Lot {
 	void CreateZooCollidables() {
 		// draw the volatilecollidables, all to be destroyed when user leaves.
 		float leftPath = grassWidth;
-		float maxY = Config.WALKWAY_ROWS * 12;
-		float entWidth = Config.GARDEN_PATH_WIDTH;
-		float entHeight = Config.LOT_VISIBLE_HEIGHT - maxY;
-		AddZooCollidable(EntranceCD.benchLeftCD, leftPath + 3, maxY + entHeight * 0.45f);
-		AddZooCollidable(EntranceCD.benchRightCD, leftPath + entWidth - 3, maxY + entHeight * 0.45f);
+		float maxY = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
+		float pathWidth = Config.GARDEN_PATH_WIDTH;
+		float gardenHeight = Config.LOT_VISIBLE_HEIGHT - maxY;
+		AddZooCollidable(EntranceCD.benchLeftCD, leftPath + 3, maxY + gardenHeight * 0.45f);
+		AddZooCollidable(EntranceCD.benchRightCD, leftPath + pathWidth - 3, maxY + gardenHeight * 0.45f);
 
 		LampEntity lamp;
 		// LampEntity is built with visitor-area coordinates directly, so unlike the CollidableData
 		// overload it needs the lot offset added by hand.
-		lamp = new LampEntity(ZooSection.instance.visitorArea, (index * Config.LOT_WIDTH) + leftPath + 3.5f, maxY + entHeight * 0.8f);
+		lamp = new LampEntity(ZooSection.instance.visitorArea, (index * Config.LOT_WIDTH) + leftPath + 3.5f, maxY + gardenHeight * 0.8f);
 		AddZooCollidable(lamp);
-		lamp = new LampEntity(ZooSection.instance.visitorArea, (index * Config.LOT_WIDTH) + leftPath + entWidth - 3.5f, maxY + entHeight * 0.8f);
+		lamp = new LampEntity(ZooSection.instance.visitorArea, (index * Config.LOT_WIDTH) + leftPath + pathWidth - 3.5f, maxY + gardenHeight * 0.8f);
 		AddZooCollidable(lamp);
-		lamp = new LampEntity(ZooSection.instance.visitorArea, (index * Config.LOT_WIDTH) + leftPath + 3.5f, maxY + entHeight * 0.1f);
+		lamp = new LampEntity(ZooSection.instance.visitorArea, (index * Config.LOT_WIDTH) + leftPath + 3.5f, maxY + gardenHeight * 0.1f);
 		AddZooCollidable(lamp);
-		lamp = new LampEntity(ZooSection.instance.visitorArea, (index * Config.LOT_WIDTH) + leftPath + entWidth - 3.5f, maxY + entHeight * 0.1f);
+		lamp = new LampEntity(ZooSection.instance.visitorArea, (index * Config.LOT_WIDTH) + leftPath + pathWidth - 3.5f, maxY + gardenHeight * 0.1f);
 		AddZooCollidable(lamp);
 
 		// On the path, draw a lamp.
-		float rightRow = Config.WALKWAY_ROWS * 12;
+		float walkwayTop = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
 		// This lamp sits at the lot's left edge on the walkway, 2 units into the neighbouring lot.
-		lamp = new LampEntity(ZooSection.instance.visitorArea, (index * Config.LOT_WIDTH) - 2, rightRow);
+		lamp = new LampEntity(ZooSection.instance.visitorArea, (index * Config.LOT_WIDTH) - 2, walkwayTop);
 		AddZooCollidable(lamp);
 	}
 
@@ -203,12 +203,12 @@ public class GardenLot : Lot {
 	void CreateGardenCollidables() {
 
 		float minX = 0;
-		float maxY = Config.WALKWAY_ROWS * 12;
-		float tileHeight = Config.LOT_VISIBLE_HEIGHT - maxY;
+		float maxY = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
+		float gardenHeight = Config.LOT_VISIBLE_HEIGHT - maxY;
 
-		float topY = maxY + tileHeight * 0.75f;
-		float upperMidY = maxY + tileHeight * 0.475f;
-		float lowerMidY = maxY + tileHeight * 0.2f;
+		float topY = maxY + gardenHeight * 0.75f;
+		float upperMidY = maxY + gardenHeight * 0.475f;
+		float lowerMidY = maxY + gardenHeight * 0.2f;
 
 		float areaLeft = minX + grassWidth / 2;
 		// Centre of the right grass strip, measured from the lot's left edge.

@@ -17,24 +17,24 @@ public class Gardener
 	public void SetupGardens()
 	{
 		gardenRegions = new List<RegionData>();
-		List<RegionData> l = Core.animalPedia.regions;
-		for (int i=0 ; i<l.Count ; i++) {
-			RegionData region = l[i];
+		List<RegionData> regions = Core.animalPedia.regions;
+		for (int i=0 ; i<regions.Count ; i++) {
+			RegionData region = regions[i];
 			
-			bool bHasGarden = region.HasGarden();
+			bool hasGarden = region.HasGarden();
 			
 			//We want to re-check regions that haven't fully rejected the idea of gardens,
 			//in case new animals are added.
 			region.gardenIndex = -1;
-			if (!bHasGarden) {
+			if (!hasGarden) {
 				bool canHaveGarden = UpdateRegionHasGarden(region);
 				if (canHaveGarden) {
-					bHasGarden = true;
+					hasGarden = true;
 					HandleAddedGarden(region);
 				}
 			}
 			
-			if (bHasGarden) {
+			if (hasGarden) {
 				gardenRegions.Add(region);
 			}
 		}

@@ -64,23 +64,23 @@ public class HelipadLot : Lot {
         float topPad = 4f;
         _entityArea.bounds.x = pad;
         _entityArea.bounds.width = Config.LOT_WIDTH - pad * 2f;
-        _entityArea.bounds.y = 12f * walkwayRows + topPad;
+        _entityArea.bounds.y = Config.TILE_HEIGHT * walkwayRows + topPad;
         // The entity area starts below the walkway rows, which are 12 units each, plus the top
         // pad.
         _entityArea.bounds.height = Config.LOT_VISIBLE_HEIGHT - 4f - _entityArea.bounds.y - topPad;
         
         string emptyKey = "Region/Farm/bg/empty";
-        _floorTileMap = new FRepeatMeshSprite(emptyKey, Config.LOT_WIDTH, Config.LOT_HEIGHT - walkwayRows * 12f + 5);
+        _floorTileMap = new FRepeatMeshSprite(emptyKey, Config.LOT_WIDTH, Config.LOT_HEIGHT - walkwayRows * Config.TILE_HEIGHT + 5);
         _floorTileMap.SetAnchor(0f, 0f);
-        _floorTileMap.y = walkwayRows * 12;
+        _floorTileMap.y = walkwayRows * Config.TILE_HEIGHT;
         _backgroundContainer.AddChild(_floorTileMap);
         
         // Sized with cols from Lot (Config.LOT_COLS), not walkwayCols.
         FAtlasElement[] walkwayTiles = RXArrayUtil.CreateArrayFilledWithItem<FAtlasElement>(Futile.atlasManager.GetElementWithName("Walls/concrete"), cols * walkwayRows);
-        _backgroundContainer.AddChild(_walkwayTileMap = new FSimpleTileMap(walkwayTiles, cols, walkwayRows, 16f, 12f));
+        _backgroundContainer.AddChild(_walkwayTileMap = new FSimpleTileMap(walkwayTiles, cols, walkwayRows, Config.TILE_WIDTH, Config.TILE_HEIGHT));
         _walkwayTileMap.SetAnchor(0f, 0f);
 
-        float groundY = walkwayRows * 12;
+        float groundY = walkwayRows * Config.TILE_HEIGHT;
 
         float resultVisibleHeight = Config.LOT_VISIBLE_HEIGHT - groundY - 3f;
         
@@ -94,13 +94,13 @@ public class HelipadLot : Lot {
 		_entityArea.frontContainer.AddChild(_bottomWall = new FRepeatMeshSprite("Walls/fence", Config.LOT_WIDTH - TOWER_WIDTH, 16f));
 		_bottomWall.SetAnchor(0f, 0f);
 		_bottomWall.x = 0;
-		_bottomWall.y = walkwayRows * 12;
+		_bottomWall.y = walkwayRows * Config.TILE_HEIGHT;
 		// This rect is in visitor-area coordinates, hence the index * LOT_WIDTH offset. Destroy
 		// removes this same instance.
-		_bottomWallRect = new RXRect(index * Config.LOT_WIDTH, walkwayRows * 12f, Config.LOT_WIDTH, 20);
+		_bottomWallRect = new RXRect(index * Config.LOT_WIDTH, walkwayRows * Config.TILE_HEIGHT, Config.LOT_WIDTH, 20);
 		ZooSection.instance.visitorArea.AddBlockingRect(_bottomWallRect);
         
-        _visitorGroup = new VisitorGroup(RXRandom.Range(5, 10), new RXRect(index * Config.LOT_WIDTH, -5f, walkwayCols * 16 - 10, walkwayRows * 12f));
+        _visitorGroup = new VisitorGroup(RXRandom.Range(5, 10), new RXRect(index * Config.LOT_WIDTH, -5f, walkwayCols * Config.TILE_WIDTH - 10, walkwayRows * Config.TILE_HEIGHT));
         ZooSection.instance.AddVisitorGroup(_visitorGroup);
 
         // Collidables must exist before workers so that CheckPointHit keeps workers off them. This
@@ -262,7 +262,7 @@ public class HelipadLot : Lot {
         LampEntity lamp;
         float offsetX = index * Config.LOT_WIDTH;
         // Uses Config.WALKWAY_ROWS directly. This matches walkwayRows as set in the constructor.
-        float offsetY = Config.WALKWAY_ROWS * 12;
+        float offsetY = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
         EntityArea visitorArea = ZooSection.instance.visitorArea;
 
         lamp = new LampEntity(visitorArea, offsetX + 5, offsetY);
@@ -290,10 +290,10 @@ public class HelipadLot : Lot {
         // Gives up after 300 tries, so the lot can end up with fewer workers than workerCount.
         while (_workerEntities.Count < workerCount && ++loops < 300) {
             // x can reach 50 units past the lot width.
-            float aX = RXRandom.Range(0f + pad, Config.LOT_WIDTH + 50f);
-            float aY = RXRandom.Range(0f + pad, Config.LOT_HEIGHT - pad);
-            if (!_entityArea.CheckPointHit(aX, aY)) {
-                WorkerEntity worker = new WorkerEntity(_entityArea, aX, aY, WorkerEntity.WorkerType.Helipad);
+            float workerX = RXRandom.Range(0f + pad, Config.LOT_WIDTH + 50f);
+            float workerY = RXRandom.Range(0f + pad, Config.LOT_HEIGHT - pad);
+            if (!_entityArea.CheckPointHit(workerX, workerY)) {
+                WorkerEntity worker = new WorkerEntity(_entityArea, workerX, workerY, WorkerEntity.WorkerType.Helipad);
                 _entityArea.AddEntity(worker);
                 _workerEntities.Add(worker);
             }
@@ -306,13 +306,13 @@ public class HelipadLot : Lot {
             timeUntilNextBubble -= Time.deltaTime;
             if (timeUntilNextBubble <= 0) {
                 WorkerEntity worker = RXRandom.GetRandomItem(_workerEntities);
-                string heyString = Config.HELIPAD_WORKER_SAYINGS.GetRandomItem();
+                string saying = Config.HELIPAD_WORKER_SAYINGS.GetRandomItem();
                 if (_zooMode == ZooMode.Disco) {
-                    heyString += "!!";
+                    saying += "!!";
                 }
                 // The bubble's direction depends on which half of the lot the worker stands in.
-                MooBubble hey = new MooBubble(worker, worker.x < Config.LOT_WIDTH / 2f, heyString, MooBubbleType.Animal);
-                ZooSection.instance.bubbleContainer.AddChild(hey);
+                MooBubble bubble = new MooBubble(worker, worker.x < Config.LOT_WIDTH / 2f, saying, MooBubbleType.Animal);
+                ZooSection.instance.bubbleContainer.AddChild(bubble);
                 timeUntilNextBubble = RXRandom.Range(3f, 12f);
             }
         }

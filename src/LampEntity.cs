@@ -66,10 +66,10 @@ public class LampEntity : CollidableEntity
 
 		if(this.isOn)
 		{
-			Color c = Core.partyManager.currentColor;
+			Color partyColor = Core.partyManager.currentColor;
 
-			this.lampGlow.color = c;
-			this.lightSprite.color = c;
+			this.lampGlow.color = partyColor;
+			this.lightSprite.color = partyColor;
 		}
 	}
 	

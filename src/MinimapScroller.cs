@@ -101,8 +101,8 @@ public class MinimapScroller : FContainer, FCapturedTouchableInterface, FSingleT
         
         // Plots refresh only every 30 frames.
         if (Time.frameCount % 30 == 0) {
-            for (int i = _plots.Count, ii = 0; ii < i; ii++) {        
-                _plots[ii].Update();
+            for (int count = _plots.Count, i = 0; i < count; i++) {        
+                _plots[i].Update();
             }
         }
     }
@@ -152,9 +152,7 @@ public class MinimapScroller : FContainer, FCapturedTouchableInterface, FSingleT
                         ZooSection.instance.GoToLot(_tapPlot.index, false);
                     }
                     
-                    float newX = _tapPlot.x;
-                    
-                    Go.to(_highlight, 0.15f, new TweenConfig().x(newX).expoIn());
+                    Go.to(_highlight, 0.15f, new TweenConfig().x(_tapPlot.x).expoIn());
                 }
             }
         }
@@ -179,14 +177,14 @@ public class MinimapScroller : FContainer, FCapturedTouchableInterface, FSingleT
             return null;
 		}
         // Plot index comes from x / 29 in content coordinates. For example, x = 30 is plot 1.
-        int gotIndex = Mathf.FloorToInt(localMousePos.x / 29f);
-        if (gotIndex < 0) {
+        int plotIndex = Mathf.FloorToInt(localMousePos.x / 29f);
+        if (plotIndex < 0) {
             return null;
         }
-        if (gotIndex >= _plots.Count) {
+        if (plotIndex >= _plots.Count) {
             return null;
         }
-        return _plots[gotIndex];
+        return _plots[plotIndex];
     }
     
 }

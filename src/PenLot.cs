@@ -26,7 +26,7 @@ public class PenLot : Lot
 		this.lotData = lotData;
 		_penData = lotData.penData;
 		RegionTheme theme = _penData.animalData.region.theme;
-		float groundY = Config.WALKWAY_ROWS * 12;
+		float groundY = Config.WALKWAY_ROWS * Config.TILE_HEIGHT;
 
 		AddChild(_entityArea = new EntityArea());
 		_entityArea.SetPosition(Config.LOT_X, Config.LOT_Y);
@@ -46,7 +46,7 @@ public class PenLot : Lot
 		RXRandom.PopSeed();
 		FRepeatMeshSprite wall = new FRepeatMeshSprite("Walls/wallR", Config.WALL_WIDTH, Config.LOT_VISIBLE_HEIGHT - groundY + 2);
 		wall.SetPosition(Config.LOT_WIDTH - Config.WALL_WIDTH, groundY);
-		FSimpleTileMap walkway = new FSimpleTileMap(RXArrayUtil.CreateArrayFilledWithItem(Futile.atlasManager.GetElementWithName("Walls/concrete"), cols * Config.WALKWAY_ROWS), cols, Config.WALKWAY_ROWS, 16, 12);
+		FSimpleTileMap walkway = new FSimpleTileMap(RXArrayUtil.CreateArrayFilledWithItem(Futile.atlasManager.GetElementWithName("Walls/concrete"), cols * Config.WALKWAY_ROWS), cols, Config.WALKWAY_ROWS, Config.TILE_WIDTH, Config.TILE_HEIGHT);
 		_colorables.AddRange(new FMeshNode[] { ground, wall, walkway });
 		foreach (FMeshNode node in _colorables) {
 			node.SetAnchor(0, 0);

@@ -71,14 +71,14 @@ public class TipCoinEntity : Entity
 		this.y = this.startY + (this.targetY - this.startY) * ratio;
 		
 		// This is a parabola that is 0 at both ends and 30 at ratio 0.5.
-		float val = 30.0f * -4.0f * ratio * (ratio - 1.0f);		
+		float hopHeight = 30.0f * -4.0f * ratio * (ratio - 1.0f);		
 		
-		this.coinSprite.y = val;
+		this.coinSprite.y = hopHeight;
 		
 		float heightGoal = 30.0f;
 		
 		// The scale is 0.9 on the ground and 1.1 at the peak.
-		this.scaleRatio = 0.9f + 0.2f * (val / heightGoal);
+		this.scaleRatio = 0.9f + 0.2f * (hopHeight / heightGoal);
 	}
 	
 	public float scaleRatio

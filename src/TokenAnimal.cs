@@ -42,15 +42,15 @@ public class TokenAnimal : FContainer {
 
 	private void HandleUpdate() {
 		if (shouldWiggle) {
-			float anchorY = -sprite.localRect.height * _anchorY;
+			float bottomY = -sprite.localRect.height * _anchorY;
 			float t = Mathf.Sin((Time.time - wiggleBaseTime) * 15);
 			// Scale X swings between 0.925 and 1.025 while Y is its reciprocal, so the area stays
 			// roughly constant.
-			float v = 0.975f + t * 0.05f;
-			sprite.scaleX = v;
-			sprite.scaleY = 1/v;
+			float wiggleScale = 0.975f + t * 0.05f;
+			sprite.scaleX = wiggleScale;
+			sprite.scaleY = 1/wiggleScale;
 			// Moves the sprite so its bottom stays fixed while the Y scale changes.
-			sprite.y = anchorY + (-anchorY) * sprite.scaleY;
+			sprite.y = bottomY + (-bottomY) * sprite.scaleY;
 			shadowSprite.width = sprite.localRect.width * 1.1f * (sprite.scaleX + 1) / 2;
 
 			timeUntilWiggleSound -= Time.deltaTime;
