@@ -23,29 +23,27 @@ public class AniFreedomLevelBar : FContainer {
 			shouldAddAnimal = false;
 		}
 
-		AddChild(levelBar = new LevelBar(10));
+		AddChild(levelBar = new LevelBar(Config.FREED_ANIMALS_PER_TROPHY));
 		levelBar.y = -5 + extraYOffset;
 		
 		
-		int barStart = freedCount / 10;
-		
-		int animalStartCount = barStart * 5;
+		int barStart = freedCount / Config.FREED_ANIMALS_PER_TROPHY;
 		
 		// The cap at Gold keeps barStart + 1 inside allTrophies. Example: freedCount 27 gives
 		// barStart 2, so dashes cover counts 20–29. Seven are lit, or eight when adding one.
 		barStart = Mathf.Min(barStart, TrophyType.Gold.index);
-		animalStartCount = barStart * 10;
+		int animalStartCount = barStart * Config.FREED_ANIMALS_PER_TROPHY;
 		
 		var lowTrophy = TrophyType.allTrophies[barStart];
 		var highTrophy = TrophyType.allTrophies[barStart + 1];
 		List<DashData> dashes = new List<DashData>();
 		int extraDash = shouldAddAnimal ? 1 : 0;
-		for(int i = 0; i < 10; i++) {
+		for(int i = 0; i < Config.FREED_ANIMALS_PER_TROPHY; i++) {
 			int animalCount = animalStartCount + i;
 			
 			if(animalCount < freedCount + extraDash) {
 				var dashData = new DashData();
-				float lerp = i / 10f;
+				float lerp = (float)i / Config.FREED_ANIMALS_PER_TROPHY;
 				// The dash colour blends from the lower to the higher trophy colour across the
 				// bar, slightly brightened.
 				dashData.color = Color.Lerp(lowTrophy.color, highTrophy.color, lerp) + new Color(0.05f, 0.05f, 0.05f);
@@ -68,8 +66,8 @@ public class AniFreedomLevelBar : FContainer {
 	public bool IsLevelUp() {
 		var trophyType = TrophyType.GetTrophyTypeForFreedCount(freedCount);
 		if(trophyType != TrophyType.Diamond) {
-			int numLeft = 10 - (freedCount + 1) % 10;
-			bool doesTrophyUp = numLeft == 10;
+			int numLeft = Config.FREED_ANIMALS_PER_TROPHY - (freedCount + 1) % Config.FREED_ANIMALS_PER_TROPHY;
+			bool doesTrophyUp = numLeft == Config.FREED_ANIMALS_PER_TROPHY;
 			
 			if(doesTrophyUp) {
 				newTrophy = TrophyType.allTrophies[trophyType.index + 1];
@@ -92,8 +90,8 @@ public class AniFreedomLevelBar : FContainer {
 		if(trophyType != TrophyType.Diamond) {
 			// numLeft counts down to the next multiple of 10 after this animal. A value of 10
 			// means the tier was just completed.
-			int numLeft = 10 - (freedCount + 1) % 10;
-			bool doesTrophyUp = numLeft == 10;
+			int numLeft = Config.FREED_ANIMALS_PER_TROPHY - (freedCount + 1) % Config.FREED_ANIMALS_PER_TROPHY;
+			bool doesTrophyUp = numLeft == Config.FREED_ANIMALS_PER_TROPHY;
 			var rightTrophy = TrophyType.allTrophies[trophyType.index + 1];
 			DZDebug.Log("Freed " + freedCount + " is " + numLeft);
 			string trophyText;

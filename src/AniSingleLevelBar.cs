@@ -18,8 +18,7 @@ public class AniSingleLevelBar : FContainer {
 		if(penData != null) {
 			penCount = penData.count;
 		}
-		int maxCount = Config.MAX_ANIMALS_PER_PEN;
-		if(penCount >= maxCount) {
+		if(penCount >= Config.MAX_ANIMALS_PER_PEN) {
 			shouldAddAnimal = false;
 		}
 
@@ -29,12 +28,10 @@ public class AniSingleLevelBar : FContainer {
 		
 		int barStart = penCount / 5;
 		
-		int animalStartCount = barStart * 5;
-		
 		// The cap at 4 keeps barStart + 1 inside allLevels. Example: penCount 12 gives barStart 2,
 		// dashes for counts 10–14, and 2 lit (3 when adding). The labels read 3 and 4.
 		barStart = Mathf.Min(barStart, 4);
-		animalStartCount = barStart * 5;
+		int animalStartCount = barStart * 5;
 		
 		var lowLevel = AniLevel.allLevels[barStart];
 		var highLevel = AniLevel.allLevels[barStart + 1];
@@ -134,10 +131,10 @@ public class AniSingleLevelBar : FContainer {
 					}
 				});
 				
-				long nextLevelAddTimeNano = penData.GetNextLevelAddTime();
+				long nextLevelAddTimeTicks = penData.GetNextLevelAddTime();
 				// The value is divided by TimeSpan.TicksPerMinute, so it is treated as ticks.
 				// 600,000,000 ticks is 1 minute.
-				long nextLevelAddTimeMinutes = nextLevelAddTimeNano / TimeSpan.TicksPerMinute;
+				long nextLevelAddTimeMinutes = nextLevelAddTimeTicks / TimeSpan.TicksPerMinute;
 				string nextLevelAddTimeText = "+" + nextLevelAddTimeMinutes + " MIN AWAKE";
 				// One decimal place, so 2 shows as "+2.0 COINS/MIN".
 				string nextLevelAddCoinsText = "+" + string.Format("{0:0.0}", penData.GetNextLevelAddCoins(penCount)) + " COINS/MIN";

@@ -9,7 +9,7 @@ public class PaperSelectPanel : Panel
 {
     public PaperSelectPanel() : base(PanelType.PaperSelect)
     {
-        Setup(Config.PANEL_WIDTH + 10, Futile.screen.height - 22);
+        Setup(Config.PANEL_WIDTH + 10, Futile.screen.height - Config.NAVBAR_HEIGHT);
         
         if(SharingManager.SharingEnabled)
         {
@@ -31,33 +31,33 @@ public class PaperSelectPanel : Panel
         float h = 27;
         // A negative gap of -1 overlaps neighbouring buttons by one unit; for 9 regions stackH =
         // 9*27 + 8*(-1) = 235.
-        float d = -1;
-        float ry = -26;
+        float gap = -1;
+        float topY = -26;
 
-        int animalCount = TrophyType.Diamond.animalCount;
+        int diamondFreedCount = TrophyType.Diamond.animalCount;
         int count = regions.Count;
-        float stackH = count * h + (count - 1) * d;
+        float stackH = count * h + (count - 1) * gap;
 
         for (int i = 0; i < count; i++) {
             RegionData region = regions[i];
             SimpleButton newsBtn = new SimpleButton(string.Empty, w, h, region.theme.simpleButtonColor);
             newsBtn.x = 0;
-            newsBtn.y = ry - h / 2 - i * (h + d);
+            newsBtn.y = topY - h / 2 - i * (h + gap);
             newsBtn.effectManager = Core.popupEffectManager;
             contentContainer.AddChild(newsBtn);
 
-            FSprite newsscore = new FSprite("Newspapers/tiny");
-            newsBtn.AddChild(newsscore);
-            newsscore.anchorX = 0;
-            newsscore.x = -w / 2 + 6;
-            newsscore.y = 1;
+            FSprite paperIcon = new FSprite("Newspapers/tiny");
+            newsBtn.AddChild(paperIcon);
+            paperIcon.anchorX = 0;
+            paperIcon.x = -w / 2 + 6;
+            paperIcon.y = 1;
 
             bool isDiamond = true;
             List<AnimalData> animalDatas = region.animalDatas;
             for (int j = 0; j < animalDatas.Count; j++) {
                 // The diamond badge needs every animal in the region freed at least as many times
                 // as the Diamond trophy requires; one short animal drops back to the letter score.
-                if (animalDatas[j].GetFreedCount() < animalCount) {
+                if (animalDatas[j].GetFreedCount() < diamondFreedCount) {
                     isDiamond = false;
                     break;
                 }
@@ -66,19 +66,19 @@ public class PaperSelectPanel : Panel
             ReviewScore reviewScore = Core.paperboy.GetReviewScoreForRegion(region);
             if (isDiamond)
             {
-                FSprite star = new FSprite("Newspapers/diamond");
-                newsBtn.AddChild(star);
-                star.x = newsscore.x + (newsscore.width * 0.5f);
-                star.y = newsscore.y;
+                FSprite diamond = new FSprite("Newspapers/diamond");
+                newsBtn.AddChild(diamond);
+                diamond.x = paperIcon.x + (paperIcon.width * 0.5f);
+                diamond.y = paperIcon.y;
             } else {
-                DualLabel newscoreLabel = new DualLabel(DZFonts.MEDIUM_BOLD, reviewScore.scoreStr, region.theme.bgColor, new Color(1,1,1,0.5f));
-                newsBtn.AddChild(newscoreLabel);
-                newscoreLabel.x = newsscore.x + newsscore.width * 0.5f + 1;
-                newscoreLabel.y = newsscore.y + 1  + 0.5f;
+                DualLabel scoreLabel = new DualLabel(DZFonts.MEDIUM_BOLD, reviewScore.scoreStr, region.theme.bgColor, new Color(1,1,1,0.5f));
+                newsBtn.AddChild(scoreLabel);
+                scoreLabel.x = paperIcon.x + paperIcon.width * 0.5f + 1;
+                scoreLabel.y = paperIcon.y + 1  + 0.5f;
             }
 
             newsBtn.mainLabel.SetAnchor(0, 0.5f);
-            newsBtn.mainLabel.x = newsscore.x + newsscore.width + 5;
+            newsBtn.mainLabel.x = paperIcon.x + paperIcon.width + 5;
             newsBtn.mainLabel.text = region.newspaperTitle;
             // Disabled tap is allowed so a locked paper can explain why it has no review yet.
             newsBtn.canTapWhileDisabled = true;

@@ -9,7 +9,7 @@ public class RegionSelectPanel : Panel
 {
     public RegionSelectPanel() : base(PanelType.RegionSelect)
     {
-        Setup(Config.PANEL_WIDTH + 10, Futile.screen.height - 22);
+        Setup(Config.PANEL_WIDTH + 10, Futile.screen.height - Config.NAVBAR_HEIGHT);
         
         DualLabel titleLbl = new DualLabel(DZFonts.MEDIUM_BOLD, "Choose rescue aircraft!");
         contentContainer.AddChild(titleLbl);
@@ -26,15 +26,15 @@ public class RegionSelectPanel : Panel
         float w = Mathf.Min(150, width - 14);
         float h = 27;
         float btnW = h; // That way width of info btn is equal to height of centre btn
-        float d = -1;
-        float ex = -1;
-        float ry = -26;
+        float gap = -1;
+        float infoGap = -1;
+        float topY = -26;
         // The main button gives up room for the square info button plus the -1 overlap: 150 - (27
         // - 1) = 124 wide.
-        w -= btnW + ex;
+        w -= btnW + infoGap;
         
         int count = regions.Count;
-        float stackH = count * h + (count - 1) * d;
+        float stackH = count * h + (count - 1) * gap;
 
 		// Once the first locked region is found, every later region is shown by title only and
 		// disabled, so only one purchase is offered at a time.
@@ -43,11 +43,11 @@ public class RegionSelectPanel : Panel
             RegionData region = regions[i];
             SimpleButton btn = new SimpleButton(string.Empty, w, h, region.theme.simpleButtonColor);
             // Shifted right by half the info button's share so the pair stays centred together.
-            btn.x = (btnW + ex) / 2;
-            btn.y = ry - h / 2 - i * (h + d);
+            btn.x = (btnW + infoGap) / 2;
+            btn.y = topY - h / 2 - i * (h + gap);
             btn.effectManager = Core.popupEffectManager;
             contentContainer.AddChild(btn);
-            bool didDecorate = false;
+            bool isFirstLocked = false;
             if (foundFirstLocked) {
                 btn.mainLabel.text = region.title + string.Empty;
                 btn.isEnabled = false;
@@ -56,15 +56,15 @@ public class RegionSelectPanel : Panel
                 btn.AddChild(costLbl);
                 costLbl.y = -3;
                 // Title moves up 7 so the cost line below at y = -3 fits on the same button.
-                btn.mainLabel.y = 7 + 0;
+                btn.mainLabel.y = 7;
                 costLbl.alpha = 0.9F;
                 
                 if (!region.HasBeenUnlocked()) {
-                    didDecorate = true;
+                    isFirstLocked = true;
                     foundFirstLocked = true;
                 }
                 
-                if (didDecorate) {
+                if (isFirstLocked) {
                     // A locked region without an aircraft only shows a label and gets no tap
                     // handler.
                     if (region.aircraft == null) {
@@ -110,7 +110,7 @@ public class RegionSelectPanel : Panel
             infoBtn.effectManager = Core.popupEffectManager;
             // The info button is dimmed for the purchase row and for later locked rows, yet still
             // opens its popup through the disabled-tap link below.
-            infoBtn.isEnabled = didDecorate ? false : btn.isEnabled;
+            infoBtn.isEnabled = isFirstLocked ? false : btn.isEnabled;
             infoBtn.canTapWhileDisabled = true;
             infoIcon.alpha = infoBtn.isEnabled ? 1.0F : 0.8F;
             infoBtn.SignalTap += delegate(SimpleButton b) {
@@ -123,10 +123,10 @@ public class RegionSelectPanel : Panel
             infoBtn.SignalDisabledTap += infoBtn.SignalTap;
 
             infoBtn.y = btn.y;
-            // Sits to the left of the main button, overlapping it by one unit because ex is -1.
-            infoBtn.x = btn.x - btn.width / 2 - ex - btnW / 2;
+            // Sits to the left of the main button, overlapping it by one unit as infoGap is -1.
+            infoBtn.x = btn.x - btn.width / 2 - infoGap - btnW / 2;
             
-            if (didDecorate) {
+            if (isFirstLocked) {
                 // Highlights the one purchasable region so it stands out from the greyed rows
                 // below.
                 FSliceSprite select = new FSliceSprite("UI/ButtonSelection", w, h, 12, 12, 12, 12);

@@ -142,10 +142,10 @@ public class ScratchTopBar : FContainer {
 	public void PulseAttemptsNumber() {
 		// Pops to 1.8x in 0.1s then settles back to the resting 1.5x scale over 0.5s.
 		Go.killAllTweensWithTarget(attemptsLive);
-		RXTweenChain circTween = new RXTweenChain();
-		circTween.Add(attemptsLive, 0.1f, new TweenConfig().scaleXY(1.8f).setEaseType(EaseType.BackOut));
-		circTween.Add(attemptsLive, 0.5f, new TweenConfig().scaleXY(1.5f).setEaseType(EaseType.ExpoInOut));
-		circTween.Play();
+		RXTweenChain pulseChain = new RXTweenChain();
+		pulseChain.Add(attemptsLive, 0.1f, new TweenConfig().scaleXY(1.8f).setEaseType(EaseType.BackOut));
+		pulseChain.Add(attemptsLive, 0.5f, new TweenConfig().scaleXY(1.5f).setEaseType(EaseType.ExpoInOut));
+		pulseChain.Play();
 	}
 
 

@@ -30,25 +30,25 @@ public class StatsPanel : Panel
         float topY = -27;
         float midY = -36;
         float botY = -49;
-        float topX = 39;
+        float leftX = 39;
         float midX = 4;
-        float botX = 35;
+        float rightX = 35;
         
         // Boxes are top-anchored, so each box y is its top edge and the labels sit inside below
         // it.
         AddBorderBox(0, -22, Config.PANEL_WIDTH - 20, 46);
 
-        AddHeader(-topX, topY, "ANIMALS");
+        AddHeader(-leftX, topY, "ANIMALS");
         int animalCount = Core.zooData.GetZooAnimalCount();
-        AddStat(-topX, midY, DZUtils.Commafy(animalCount.ToString()));
+        AddStat(-leftX, midY, DZUtils.Commafy(animalCount.ToString()));
 
         AddHeader(-midX, topY, "FREED");
         int freedCount = Core.zooData.GetZooFreedCount();
         AddStat(-midX, midY, DZUtils.Commafy(freedCount.ToString()), DZColors.TEXT_FREED_GREEN, DZColors.TEXT_SHADOW);
 
-        AddHeader(botX, topY, "COINS/MIN");
+        AddHeader(rightX, topY, "COINS/MIN");
         double coinsPerMin = Core.accountant.GetTotalCoinsPerMinute();
-        coinsPerMinLbl = AddStat(botX, midY, coinsPerMin.ToString("0.0") + DZFonts.SPACE_COIN, DZColors.TEXT_COIN_YELLOW_LIGHT, DZColors.TEXT_SHADOW);
+        coinsPerMinLbl = AddStat(rightX, midY, coinsPerMin.ToString("0.0") + DZFonts.SPACE_COIN, DZColors.TEXT_COIN_YELLOW_LIGHT, DZColors.TEXT_SHADOW);
         
         AddHeader(0, botY, "TOTAL COINS EARNED");
         prevTotalCoins = Core.statsData.totalCoinsEarned;
@@ -64,11 +64,11 @@ public class StatsPanel : Panel
 
         AddBorderBox(0, -72 - barGap, Config.PANEL_WIDTH - 20, 96);
 
-        float region1Y = -88 - barGap;
-        DualLabel region1Lbl = new DualLabel(DZFonts.SMALL_BOLD, "Animals Per Region");
-        region1Lbl.SetPosition(0, region1Y + 10);
-        region1Lbl.mainLabel.color = HeaderColor;
-        contentContainer.AddChild(region1Lbl);
+        float regionRowY = -88 - barGap;
+        DualLabel regionsLbl = new DualLabel(DZFonts.SMALL_BOLD, "Animals Per Region");
+        regionsLbl.SetPosition(0, regionRowY + 10);
+        regionsLbl.mainLabel.color = HeaderColor;
+        contentContainer.AddChild(regionsLbl);
 
         float xGap = 37;
         float yGap = 27;
@@ -81,21 +81,21 @@ public class StatsPanel : Panel
                 if (index < Core.animalPedia.regions.Count) {
                     RegionData region = Core.animalPedia.regions[index];
 
-                    AddHeader(x, region1Y, region.title, DZFonts.SMALL_NARROW);
+                    AddHeader(x, regionRowY, region.title, DZFonts.SMALL_NARROW);
                     int animalRegionCount = Core.zooData.GetAnimalCountForRegion(region);
-                    AddStat(x, region1Y - 9, animalRegionCount.ToString());
+                    AddStat(x, regionRowY - 9, animalRegionCount.ToString());
                     int freedRegionCount = Core.zooData.GetFreedCountForRegion(region);
                     // The freed line is added only when nonzero, so regions with nothing freed
                     // show just the animal count.
                     if (freedRegionCount > 0) {
-                        DualLabel freedRegionLbl = AddStat(x, region1Y - 9 - 8, freedRegionCount.ToString(), DZFonts.SMALL_NARROW, DZColors.TEXT_FREED_GREEN, DZColors.TEXT_SHADOW);
+                        DualLabel freedRegionLbl = AddStat(x, regionRowY - 9 - 8, freedRegionCount.ToString(), DZFonts.SMALL_NARROW, DZColors.TEXT_FREED_GREEN, DZColors.TEXT_SHADOW);
                         freedRegionLbl.alpha = 0.6F;
                     }
 
                     x += xGap;
                 }
             }
-            region1Y -= yGap;
+            regionRowY -= yGap;
         }
         ListenForUpdate(HandleUpdate);
     }
@@ -116,11 +116,11 @@ public class StatsPanel : Panel
 
     public void AddBorderBox(float boxX, float boxY, float boxW, float boxH)
     {
-        FSliceSprite stats2 = new FSliceSprite("UI/Rounded2_InnerShadow", boxW, boxH, 4, 4, 4, 4);
-        stats2.color = DZColors.POPUP_BROWN.CloneWithNewAlpha(0.4F);        
-        stats2.SetAnchor(0.5F, 1);
-        stats2.SetPosition(boxX, boxY);
-        contentContainer.AddChild(stats2);
+        FSliceSprite box = new FSliceSprite("UI/Rounded2_InnerShadow", boxW, boxH, 4, 4, 4, 4);
+        box.color = DZColors.POPUP_BROWN.CloneWithNewAlpha(0.4F);        
+        box.SetAnchor(0.5F, 1);
+        box.SetPosition(boxX, boxY);
+        contentContainer.AddChild(box);
     }
     
     public DualLabel AddHeader(float hdrX, float hdrY, string hdrStr)

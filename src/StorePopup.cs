@@ -28,10 +28,10 @@ public class StorePopup : Popup
         popupBGElementName = "UI/Store/StorePopupBG";
         Setup(Config.POPUP_WIDTH, height);
 
-        var titleLabel = new FSprite("UI/Store/StoreTitle");
-        titleLabel.y = height/2 - 14f;
-        contentContainer.AddChild(titleLabel);
-        RXWatcher.Watch(titleLabel);
+        var titleSprite = new FSprite("UI/Store/StoreTitle");
+        titleSprite.y = height/2 - 14f;
+        contentContainer.AddChild(titleSprite);
+        RXWatcher.Watch(titleSprite);
 
         closeButton = new SimpleButton("Close", 50, 24, SimpleButtonColor.Orange);
         closeButton.SetPosition(-Config.HALF_WIDTH + 26, -Config.HALF_HEIGHT + 13 - y);
@@ -128,14 +128,14 @@ public class StorePopup : Popup
             }
             else
             {
-                var loadingLbl = new DualLabel(DZFonts.MEDIUM, "There was an error getting\nstore information. Check\nyour internet connection,\nyour device's settings, or\ntry again later.", DZColors.POPUP_BROWN, DZColors.POPUP_BROWN_SHADOW);
-                contentContainer.AddChild(loadingLbl);
+                var errorLbl = new DualLabel(DZFonts.MEDIUM, "There was an error getting\nstore information. Check\nyour internet connection,\nyour device's settings, or\ntry again later.", DZColors.POPUP_BROWN, DZColors.POPUP_BROWN_SHADOW);
+                contentContainer.AddChild(errorLbl);
             }
         }
         else
         {
-            var loadingLbl = new DualLabel(DZFonts.MEDIUM, "Store is currently\ndisabled for beta.");
-            contentContainer.AddChild(loadingLbl);
+            var disabledLbl = new DualLabel(DZFonts.MEDIUM, "Store is currently\ndisabled for beta.");
+            contentContainer.AddChild(disabledLbl);
         }
     }
 
