@@ -37,20 +37,20 @@ public class Accountant
     /// </summary>
     public void ModifyCoins(int coinDelta, string source)
     {
-        int n = Core.playerData.coins;
-        n += coinDelta;
-        if (n < 0) n = 0;    //don't allow coins to underflow!
-        Core.playerData.coins = n;
+        int coins = Core.playerData.coins;
+        coins += coinDelta;
+        if (coins < 0) coins = 0;    //don't allow coins to underflow!
+        Core.playerData.coins = coins;
 
         Core.statsData.ModifyCoins(coinDelta, source);
     }
 
     public void ModifyBux(int buxDelta, string source)
     {
-        int n = Core.playerData.bux;
-        n += buxDelta;
-        if (n < 0) n = 0;    //don't allow bux to underflow!
-        Core.playerData.bux = n;
+        int bux = Core.playerData.bux;
+        bux += buxDelta;
+        if (bux < 0) bux = 0;    //don't allow bux to underflow!
+        Core.playerData.bux = bux;
 
         Core.statsData.ModifyBux(buxDelta, source);
 
@@ -332,12 +332,12 @@ public class Accountant
                     // multiplier 1 is 0.5 coins per second, so one second gives 500,000,000
                     // nanocoins and the next second completes 1 coin.
                     double secondsInThisStep = ticks / 10000000.0;
-                    double nsecOfCoinsInThisStep = coinsPerSecond * secondsInThisStep * 1000000000;
+                    double nanocoinsInThisStep = coinsPerSecond * secondsInThisStep * 1000000000;
 
                     // Add nanocoins to penData's internal nanocoin counter
-                    long nsec = penData.bilcoins + (long)nsecOfCoinsInThisStep;
-                    long coinsFromThisStep = nsec / 1000000000;
-                    penData.bilcoins = nsec - (coinsFromThisStep * 1000000000);
+                    long nanocoins = penData.bilcoins + (long)nanocoinsInThisStep;
+                    long coinsFromThisStep = nanocoins / 1000000000;
+                    penData.bilcoins = nanocoins - (coinsFromThisStep * 1000000000);
 
                     if (coinsFromThisStep > 0)
                     {
@@ -550,7 +550,7 @@ public class Accountant
 
         int penCountAsleep = 0;
 
-        List<BadgeInfo> invitedNotifications = new List<BadgeInfo>();
+        List<BadgeInfo> penBadges = new List<BadgeInfo>();
 
         for (int i = 0; i < count; i++)
         {
@@ -563,7 +563,7 @@ public class Accountant
                 BadgeInfo notificationPenRecord = new BadgeInfo();
                 notificationPenRecord.penData = penData;
                 notificationPenRecord.ticks = ticks;
-                invitedNotifications.Add(notificationPenRecord);
+                penBadges.Add(notificationPenRecord);
             }
             else
             {
@@ -572,7 +572,7 @@ public class Accountant
         }
 
         // Sort the timers by their remaining ticks
-        invitedNotifications.Sort(delegate (BadgeInfo a, BadgeInfo b)
+        penBadges.Sort(delegate (BadgeInfo a, BadgeInfo b)
         {
             long diff = a.ticks - b.ticks;
             if (diff < 0)
@@ -597,34 +597,34 @@ public class Accountant
         asleepBadge.badgeNumber = penCountAsleep; //possibly zero
         // Pens already asleep form a bucket at time 0, so it is always the first entry, even when
         // its count is zero.
-        invitedNotifications.Insert(0, asleepBadge);
+        penBadges.Insert(0, asleepBadge);
 
         //combine bins into big buckets
-        long big = 30000000L;
+        long bucketTicks = 30000000L;
 
         List<BadgeInfo> newSortedProjectedNotifications = new List<BadgeInfo>();
         BadgeInfo cur = null;
-        BadgeInfo first = asleepBadge;
+        BadgeInfo bucket = asleepBadge;
 
-        for (int i = 1; i < invitedNotifications.Count; i++)
+        for (int i = 1; i < penBadges.Count; i++)
         {
             // are we within range?
-            cur = invitedNotifications[i];
-            if (cur.ticks <= first.ticks + big)
+            cur = penBadges[i];
+            if (cur.ticks <= bucket.ticks + bucketTicks)
             {
-                first.badgeNumber++;
+                bucket.badgeNumber++;
             }
             else
             {
-                newSortedProjectedNotifications.Add(first);
+                newSortedProjectedNotifications.Add(bucket);
                 // Badge counts are cumulative, so the last bucket equals the total pen count.
-                cur.badgeNumber = first.badgeNumber + 1;
-                first = cur;
+                cur.badgeNumber = bucket.badgeNumber + 1;
+                bucket = cur;
             }
         }
 
         // Add remaining, if any
-        newSortedProjectedNotifications.Add(first);
+        newSortedProjectedNotifications.Add(bucket);
 
         // schedule notifications
         for (int i = 0; i < newSortedProjectedNotifications.Count; i++)
@@ -697,11 +697,11 @@ public class Accountant
                 coinsPerSecond *= Config.DISCO_COIN_MULTIPLIER;
 
                 double secondsInThisStep = total / 10000000.0;
-                double nsecOfCoinsInThisStep = coinsPerSecond * secondsInThisStep * 1000000000;
+                double nanocoinsInThisStep = coinsPerSecond * secondsInThisStep * 1000000000;
 
                 // Include the pen's leftover nanocoins
-                long nsec = penData.bilcoins + (long)nsecOfCoinsInThisStep;
-                long coinsFromThisStep = nsec / 1000000000;
+                long nanocoins = penData.bilcoins + (long)nanocoinsInThisStep;
+                long coinsFromThisStep = nanocoins / 1000000000;
 
                 moolah += coinsFromThisStep;
             }

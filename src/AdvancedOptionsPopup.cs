@@ -28,10 +28,10 @@ public class AdvancedOptionsPopup : Popup
 		_resetButton.isEnabled = !Core.settingsData.toddlerModeOn;
 		_resetButton.SignalTap += delegate(SimpleButton b) {
 
-			AlertPopup aPopup = new AlertPopup("Reset all data?", "Warning! This will reset\nall of the game's data.\nYour save game will\nbe deleted!", 160, true);
+			AlertPopup resetPopup = new AlertPopup("Reset all data?", "Warning! This will reset\nall of the game's data.\nYour save game will\nbe deleted!", 160, true);
 			// Deleting takes two confirmations: this alert, then a second alert whose real delete
 			// button sits at its top-left corner, outside the usual button row.
-			aPopup.okButton.SignalTap += delegate(SimpleButton but) {
+			resetPopup.okButton.SignalTap += delegate(SimpleButton but) {
 
 				AlertPopup delAlert = new AlertPopup("Are you sure?", "For real, this deletes\nEVERYTHING. Last chance.\nTap 'DELETE ALL DATA' in\nthe Top Left.", 160, false);
 
@@ -69,7 +69,7 @@ public class AdvancedOptionsPopup : Popup
 				Core.popupManager.ShowPopup(delAlert);
 			};
 
-			Core.popupManager.CloseThenShowPopup(aPopup);
+			Core.popupManager.CloseThenShowPopup(resetPopup);
 		};
 
 		_resetButton.SignalDisabledTap += delegate(SimpleButton b) {
@@ -164,16 +164,16 @@ public class AdvancedOptionsPopup : Popup
 				
 				ToggleToddlerMode();
 				
-				string otherTitle = "Toddler Mode Off";
-				string otherMessage = "Toddler Mode is now Off.\nAccess to the in-game store,\nads, and DiscoBux spending\nare now enabled.";
-				float otherHeight = 120;
+				string offTitle = "Toddler Mode Off";
+				string offMessage = "Toddler Mode is now Off.\nAccess to the in-game store,\nads, and DiscoBux spending\nare now enabled.";
+				float offHeight = 120;
 				
-				AlertPopup otherPopup = new AlertPopup(otherTitle, otherMessage, otherHeight, false);
-				otherPopup.okButton.SignalTap += delegate(SimpleButton b2) {
+				AlertPopup offPopup = new AlertPopup(offTitle, offMessage, offHeight, false);
+				offPopup.okButton.SignalTap += delegate(SimpleButton b2) {
 					Core.popupManager.ShowPopup(new AdvancedOptionsPopup());
 				};
 				
-				Core.popupManager.CloseThenShowPopup(otherPopup);
+				Core.popupManager.CloseThenShowPopup(offPopup);
 			};
 			
 			popup.AddChild(confirmButton);

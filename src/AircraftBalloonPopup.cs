@@ -118,9 +118,9 @@ public class AircraftBalloonPopup : Popup
 
 		// Puts each button centred a third of the way into the spare width, minus 2; with width
 		// 200 that is (76/6+31)-2 ≈ 41.7.
-		float margin = ((width - buttonWidth - buttonWidth)/6 + buttonWidth/2)-2;
-		cancelButton.x = -margin;
-		buyButton.x = margin;
+		float buttonX = ((width - buttonWidth - buttonWidth)/6 + buttonWidth/2)-2;
+		cancelButton.x = -buttonX;
+		buyButton.x = buttonX;
 	}
 
 	public override void HandleBlockerTap()

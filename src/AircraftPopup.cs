@@ -188,9 +188,7 @@ public class AircraftPopup : Popup
 		buyButton.x = margin;
 
 
-		SimpleButtonColor color = SimpleButtonColor.Cyan;
-
-		SimpleButton buyNowButton = new SimpleButton(string.Empty, Config.POPUP_WIDTH - 15, 24, color);
+		SimpleButton buyNowButton = new SimpleButton(string.Empty, Config.POPUP_WIDTH - 15, 24, SimpleButtonColor.Cyan);
 		contentContainer.AddChild(buyNowButton);
 		buyNowButton.effectManager = Core.popupEffectManager;
 		buyNowButton.y = buttonBottom - 29;
@@ -198,7 +196,7 @@ public class AircraftPopup : Popup
 		buyNowButton.canTapWhileDisabled = true;
 		buyNowButton.isEnabled = !Core.settingsData.toddlerModeOn;
 
-		int bCost = region.aircraftBuxCost;
+		int buxCost = region.aircraftBuxCost;
 
 		Tier tierBefore = Core.tierManager.GetPreviousTier(region.tier);
 
@@ -206,35 +204,35 @@ public class AircraftPopup : Popup
 		int numAnimalsInTier = region.tier.numAnimals;
 
 		// Progress through the current tier: animals above the previous tier's requirement.
-		int numMorePeopleNeeded = animalCount - numAnimalsBefore;
+		int numAnimalsIntoTier = animalCount - numAnimalsBefore;
 
 		// Share of the tier still to go, e.g. previous tier 10, this tier 30, 15 animals: 1 - 5/20
 		// = 0.75.
-		float percentOff = 1-  (Mathf.Clamp01(numMorePeopleNeeded/ ((float)numAnimalsInTier - (float)numAnimalsBefore)));
+		float shareOfTierLeft = 1-  (Mathf.Clamp01(numAnimalsIntoTier/ ((float)numAnimalsInTier - (float)numAnimalsBefore)));
 		
 		// Half the bux cost is always charged and the other half scales with remaining progress;
-		// bCost 100 at 0.75 gives 50 + 37 = 87.
-		int reducedCost = bCost/2 + (int) ((bCost/2f) * percentOff);
+		// buxCost 100 at 0.75 gives 50 + 37 = 87.
+		int reducedCost = buxCost/2 + (int) ((buxCost/2f) * shareOfTierLeft);
 
-		string bText = "WANT IT NOW? " + DZUtils.Commafy(reducedCost.ToString()) + DZFonts.MULTIPLY_X_CHAR + DZFonts.BUX_CHAR;
+		string buyNowText = "WANT IT NOW? " + DZUtils.Commafy(reducedCost.ToString()) + DZFonts.MULTIPLY_X_CHAR + DZFonts.BUX_CHAR;
 		
-		DualLabel num = new DualLabel(DZFonts.SMALL, bText, Color.white, DZColors.TEXT_SHADOW);
+		DualLabel buyNowLabel = new DualLabel(DZFonts.SMALL, buyNowText, Color.white, DZColors.TEXT_SHADOW);
 
-		num.y = 2;
-		buyNowButton.AddChild(num);
+		buyNowLabel.y = 2;
+		buyNowButton.AddChild(buyNowLabel);
 
-		RXWatcher.Watch(num);
+		RXWatcher.Watch(buyNowLabel);
 
 		buyNowButton.SignalTap += delegate(SimpleButton b) {
 
 			if(Core.playerData.bux >= reducedCost)
 			{
 				string msg = "Are you sure you want to\nspend " + reducedCost + " DISCOBUX to buy\nthe " + aircraftData.title + " now?";
-				AlertPopup bPopup = new AlertPopup("Buy Aircraft Now?", msg, 120, true);
+				AlertPopup buxPopup = new AlertPopup("Buy Aircraft Now?", msg, 120, true);
 
 				// Bux purchase skips the animal requirement; the popup already closed when this
 				// alert replaced it.
-				bPopup.okButton.SignalTap += delegate(SimpleButton b2) {
+				buxPopup.okButton.SignalTap += delegate(SimpleButton b2) {
 					
 					if(Config.FLURRY_ENABLED)
 					{
@@ -248,11 +246,11 @@ public class AircraftPopup : Popup
 					FXPlayer.BuyAircraft(region.aircraft);
 				};
 
-				bPopup.cancelButton.SignalTap += delegate(SimpleButton b2) {
+				buxPopup.cancelButton.SignalTap += delegate(SimpleButton b2) {
 					Core.popupManager.ShowPopup(new AircraftPopup(region));
 				};
 				
-				Core.popupManager.CloseThenShowPopup(bPopup);
+				Core.popupManager.CloseThenShowPopup(buxPopup);
 
 			}
 			else 

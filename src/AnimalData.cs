@@ -152,7 +152,7 @@ public class AnimalData
         TrophyType trophyTypeAfter = TrophyType.GetTrophyTypeForFreedCount(freedAfter);
 
         // Compares by reference because trophy types are shared instances.
-        if (Config.FLURRY_ENABLED && (object)trophyTypeBefore != (object)trophyTypeAfter)
+        if (Config.FLURRY_ENABLED && trophyTypeBefore != trophyTypeAfter)
         {
             FlurryPlugin.instance.LogEvent("GardenTrophy", "Trophy", trophyTypeAfter.name + "_" + this.titleShort);
         }

@@ -49,8 +49,7 @@ public class DZMain : MonoBehaviour
 		float directionalPixelWidth = Mathf.Min(Screen.width, Screen.height);
 		// Asset scale is the shortest screen side divided by 160, floored, never below 1. For
 		// example, 1080 gives 6.75, so 6, and 100 gives 0.625, so 1.
-		float _subrez = (float) directionalPixelWidth / 160.0f;
-		float baseAssetScale = Mathf.Max(1, Mathf.Floor(_subrez));
+		float baseAssetScale = Mathf.Max(1, Mathf.Floor(directionalPixelWidth / 160.0f));
 		// There is a single resolution level, set to the device's own shortest side, so that level
 		// is always the one picked.
 		fp.AddResolutionLevel(directionalPixelWidth, baseAssetScale, 1f, string.Empty);

@@ -90,8 +90,7 @@ public class DataManager
 			dict[md.slug] = Json.Serialize(md.GetJSON());
 		}
 
-		string dataString = Json.Serialize(dict);
-		return dataString;
+		return Json.Serialize(dict);
 	}
 	
 	public void SaveDataToFile()

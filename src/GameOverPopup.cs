@@ -127,7 +127,7 @@ public class GameOverPopup:FContainer
 			
 			if (totalNumAnimals == 1) {
 				outOfScratchesMessageString = (string)(RXRandom.GetRandomItem(
-					new string[]{"Amazing job!", "Great rescue!", "Fantastic rescue!", "Wonderful!"})); ;
+					new string[]{"Amazing job!", "Great rescue!", "Fantastic rescue!", "Wonderful!"}));
 			} else if (totalNumAnimals == 2) {
 				outOfScratchesMessageString = (string)(RXRandom.GetRandomItem(new string[]{
 					"Wow, you got both!", "Both animals? Wow!", "Amazing job!", "Great rescue!\nYou got both animals!", "Fantastic rescue!", "Awesome rescue!"}));

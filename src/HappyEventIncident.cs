@@ -17,9 +17,9 @@ public class HappyEventIncident : Incident
 		int attempts = 0;
 
 		while (startPen == null && attempts ++ < 10) {
-			PenData pd = RXRandom.GetRandomItem(Core.zooData.penDatas);
-			if (pd.buildTimer.ticksLeft <= 0 && pd.count > 3) {
-				startPen = pd;
+			PenData pen = RXRandom.GetRandomItem(Core.zooData.penDatas);
+			if (pen.buildTimer.ticksLeft <= 0 && pen.count > 3) {
+				startPen = pen;
 			}
 		}
 		
@@ -29,18 +29,18 @@ public class HappyEventIncident : Incident
 			AnimalData animalData = penData.animalData;
 			float exploreCost = animalData.region.GetExploreCost();
 			
-			float m = 1f;
+			float rarityMultiplier = 1f;
 			if (animalData.rarity == AnimalRarity.Common) {
-				m = 1f;
+				rarityMultiplier = 1f;
 			}
 			else if (animalData.rarity == AnimalRarity.Rare) {
-				m = 1.5f;
+				rarityMultiplier = 1.5f;
 			}
 			else if (animalData.rarity == AnimalRarity.Mythical) {
-				m = 2f;
+				rarityMultiplier = 2f;
 			}
 			
-			float unroundedVal = exploreCost * m * 0.5f;
+			float unroundedVal = exploreCost * rarityMultiplier * 0.5f;
 			coins = RXMath.RoundUpToNearest(unroundedVal, 250);
 		}
 	}

@@ -19,8 +19,7 @@ public class InfoManager
 		if (secondsUntilCheckInfo <= 0) {
 			secondsUntilCheckInfo = 60;
 			
-			bool didStartInfo = false;
-			didStartInfo = DoRatingCheck();
+			DoRatingCheck();
 		}
 	}
     
@@ -30,17 +29,17 @@ public class InfoManager
 			return false;
 		}
 		
-		bool bHasBeenAsked = false;
+		bool hasBeenAsked = false;
 		if (PlayerPrefs.HasKey("hasAskedForRating")) {
 			if (PlayerPrefs.GetInt("hasAskedForRating") == 1) {
-				bHasBeenAsked = true;
+				hasBeenAsked = true;
 			}
 		}
 		
-		if (!bHasBeenAsked) {
-			long htt = Core.playerData.totalInGameTicks/Constants.TICKS_IN_A_MINUTE;
+		if (!hasBeenAsked) {
+			long inGameMinutes = Core.playerData.totalInGameTicks/Constants.TICKS_IN_A_MINUTE;
 			
-			if (htt > 35) {
+			if (inGameMinutes > 35) {
 				Core.cardManager.AddCard(new AskForRatingCard());
 				return true;
 			}

@@ -23,16 +23,16 @@ public class MissingAnimalIncident : Incident
 		totalMissing = Mathf.Clamp(totalMissing, 1, 20);
 
 		//pick the start pen first, so we can make sure we don't pick the same pen for the end pens.
-		PenData startPen = null;
+		PenData pickedPen = null;
 		int attempts = 0;
 		
-		while (startPen == null && attempts ++ < 20) {
-			PenData pd = RXRandom.GetRandomItem(Core.zooData.penDatas);
-			if (!visiblePenDatas.Contains(pd) && pd.buildTimer.ticksLeft <= 0 && pd.count > totalMissing+1) {
-				startPen = pd;
+		while (pickedPen == null && attempts ++ < 20) {
+			PenData candidate = RXRandom.GetRandomItem(Core.zooData.penDatas);
+			if (!visiblePenDatas.Contains(candidate) && candidate.buildTimer.ticksLeft <= 0 && candidate.count > totalMissing+1) {
+				pickedPen = candidate;
 			}
 		}
-		this.startPen = startPen;
+		this.startPen = pickedPen;
 		if (this.startPen == null) {
 			return;
 		}
@@ -42,17 +42,17 @@ public class MissingAnimalIncident : Incident
 		endPens = new List<PenData>();
 
 		for (int i=0 ; i<totalMissing ; i ++) {
-			startPen = null;
+			pickedPen = null;
 			attempts = 0;
 
-			while (startPen == null && attempts ++ < 10) {
-				PenData pd = RXRandom.GetRandomItem(Core.zooData.penDatas);
-				if (!visiblePenDatas.Contains(pd) && pd != this.startPen && pd.buildTimer.ticksLeft <= 0) {
-					startPen = pd;
+			while (pickedPen == null && attempts ++ < 10) {
+				PenData candidate = RXRandom.GetRandomItem(Core.zooData.penDatas);
+				if (!visiblePenDatas.Contains(candidate) && candidate != this.startPen && candidate.buildTimer.ticksLeft <= 0) {
+					pickedPen = candidate;
 				}
 			}
-			if (startPen != null) {
-				endPens.Add(startPen);
+			if (pickedPen != null) {
+				endPens.Add(pickedPen);
 			}
 		}
 		totalMissing = endPens.Count;
@@ -88,13 +88,13 @@ public class MissingAnimalIncident : Incident
 		}
 
 		Vector2 p = ZooSection.instance.bubbleContainer.OtherToLocal(animalEntity.mainSprite, new Vector2(0,5));
-		DualLabel theLabel = new DualLabel(DZFonts.SMALL_BOLD, animalEntity.animalData.title+" FOUND!");
-		ZooSection.instance.bubbleContainer.AddChild(theLabel);
-		theLabel.SetPosition(p);
-		Go.to(theLabel, 3.5f, new TweenConfig()
+		DualLabel foundLabel = new DualLabel(DZFonts.SMALL_BOLD, animalEntity.animalData.title+" FOUND!");
+		ZooSection.instance.bubbleContainer.AddChild(foundLabel);
+		foundLabel.SetPosition(p);
+		Go.to(foundLabel, 3.5f, new TweenConfig()
 		          .scaleXY(1.1f)
 		          .alpha(.5f)
-		          .y(theLabel.y+20)
+		          .y(foundLabel.y+20)
 		          .removeWhenComplete()
 		          );
 
@@ -139,26 +139,26 @@ public class MissingAnimalIncident : Incident
 
 		UpdateHeaderLabel();
 
-		AnimalData a = startPen.animalData;
-		int n = endPens.Count;
-		string countString = DZUtils.GetNameForInt(n).ToUpperFirstLetter();
-		string animalTitleString = n==1? a.title : a.titlePlural;
-		string hasString = n==1? "has" : "have";
-		string pronounStr = n==1? "It" : "They";
-		string otherPronounStr = n==1? "it" : "them";
+		AnimalData animal = startPen.animalData;
+		int remainingCount = endPens.Count;
+		string countString = DZUtils.GetNameForInt(remainingCount).ToUpperFirstLetter();
+		string animalTitleString = remainingCount==1? animal.title : animal.titlePlural;
+		string hasString = remainingCount==1? "has" : "have";
+		string pronounStr = remainingCount==1? "It" : "They";
+		string otherPronounStr = remainingCount==1? "it" : "them";
 		string[] escapedStrings;
 		if (endPens.Count == totalMissing) {
 			escapedStrings = new string[] {
-				"Oh no! "+countString+" of your\n"+a.titlePlural+" escaped!\n",
+				"Oh no! "+countString+" of your\n"+animal.titlePlural+" escaped!\n",
 				pronounStr+" must be hiding with\nthe other animals.\n\nTry to find "+otherPronounStr+"!"
 			};
 		} else if (endPens.Count == 1) {
 			escapedStrings = new string[] {
-				"Try to find the\nlast "+a.title+"!"
+				"Try to find the\nlast "+animal.title+"!"
 			};
 		} else {
 			escapedStrings = new string[] {
-				"Keep searching for\nthe "+a.titlePlural+"!\n\nThere are still "+endPens.Count+" left!"
+				"Keep searching for\nthe "+animal.titlePlural+"!\n\nThere are still "+endPens.Count+" left!"
 			};
 		}
 
@@ -178,27 +178,27 @@ public class MissingAnimalIncident : Incident
 			rewardCoins = RXMath.RoundUpToNearest(exploreCost * 1.5f, 500);
 		}
 		
-		string tempStr = string.Empty;
+		string rewardString = string.Empty;
 		if (isRewardBux) {
-			tempStr = "Here's a DISCOBUX!\n\nYou earned it!";
+			rewardString = "Here's a DISCOBUX!\n\nYou earned it!";
 		} else {
-			tempStr = "Here are "+DZUtils.Commafy(rewardCoins.ToString())+" coins!\n\nYou earned them!";
+			rewardString = "Here are "+DZUtils.Commafy(rewardCoins.ToString())+" coins!\n\nYou earned them!";
 		}
 		
-		string [] escapedStrings;
+		string [] foundStrings;
 		if (totalMissing == 1) {
-			escapedStrings = new string [] {
+			foundStrings = new string [] {
 				"You found the\n"+startPen.animalData.title+"? Great job!",
-				tempStr
+				rewardString
 			};
 		} else {
-			escapedStrings = new string [] {
+			foundStrings = new string [] {
 				"You found all of the\n"+startPen.animalData.titlePlural+"? Awesome!",
-				tempStr
+				rewardString
 			};
 		}
 		
-		TutorialPopup missingPopup = new TutorialPopup(100f, escapedStrings);
+		TutorialPopup missingPopup = new TutorialPopup(100f, foundStrings);
 		Core.popupManager.ShowPopup(missingPopup);
 		
 		missingPopup.okButton.SignalTap += delegate(SimpleButton b) {

@@ -16,9 +16,9 @@ public class Paperboy
 
 		ReviewScore score = ReviewScore.F;
 		for (int c=ReviewScore.ScoreRankings.Count, i=0 ; i<c ; i++) {
-			ReviewScore rs = ReviewScore.ScoreRankings[i];
-			if (percent >= rs.completionPercent) {
-				score = rs;
+			ReviewScore rankedScore = ReviewScore.ScoreRankings[i];
+			if (percent >= rankedScore.completionPercent) {
+				score = rankedScore;
 			} else {
 				break;
 			}
@@ -61,7 +61,7 @@ public class Paperboy
 		string animalTitle = string.Empty;
 		string animalTitlePlural = string.Empty;
 
-		string str = "Grade: "+score.scoreStr+"\n\"" + score.headers.GetRandomItem() + " ";
+		string quote = "Grade: "+score.scoreStr+"\n\"" + score.headers.GetRandomItem() + " ";
 
 		int penAnimalCount = 0;
 
@@ -118,20 +118,20 @@ public class Paperboy
 		}
 
 		if (positiveChance < 0.5f) {
-			str += score.positives.GetRandomItem();
+			quote += score.positives.GetRandomItem();
 		} else if (penAnimalCount == 0) {
-			str += ReviewScore.GenericSuggestion;
+			quote += ReviewScore.GenericSuggestion;
 		} else {
-			str += score.suggestions.GetRandomItem();
+			quote += score.suggestions.GetRandomItem();
 		}
 		
-		str = str.Replace("[r]", regionTitle);
-		str = str.Replace("[a]", animalTitle);
-		str = str.Replace("[as]", animalTitlePlural);
+		quote = quote.Replace("[r]", regionTitle);
+		quote = quote.Replace("[a]", animalTitle);
+		quote = quote.Replace("[as]", animalTitlePlural);
 		
-		str += "\"\n- "+regionData.newspaperAuthor;
+		quote += "\"\n- "+regionData.newspaperAuthor;
 
-		return str;
+		return quote;
 	}
 
 	public void UpdateReviewForRegion(RegionData regionData)

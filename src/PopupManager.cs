@@ -139,10 +139,10 @@ public class PopupManager : FContainer
 
 		// Both flags are set from the same value, so any popup that needs either counter gets
 		// both, and the bux-only and no-bux branches below are never taken.
-		bool needsCoins = popup.needsCoinsLabel || popup.needsBuxLabel;
+		bool needsEitherLabel = popup.needsCoinsLabel || popup.needsBuxLabel;
 
-		bool needsCoinsLabel = needsCoins;
-		bool needsBuxLabel = needsCoins;
+		bool needsCoinsLabel = needsEitherLabel;
+		bool needsBuxLabel = needsEitherLabel;
 
 		if(hasLabels)
 		{

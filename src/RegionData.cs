@@ -94,7 +94,7 @@ public class RegionData {
 	/// Charges the current price before bumping the count, so the first trip costs baseExploreCost.
 	/// </summary>
 	public void PurchaseRescueTrip() {
-		Core.accountant.ModifyCoins(-(int)this.GetExploreCost(), "exCost_"+this.slug);
+		Core.accountant.ModifyCoins(-this.GetExploreCost(), "exCost_"+this.slug);
 		Core.statsData.ModifyStat("exCount_"+this.slug, 1);
 	}
 	

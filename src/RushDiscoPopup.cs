@@ -56,10 +56,10 @@ public class RushDiscoPopup : AlertPopup
 
 
         // Rush Now
-        double discoMinLeft = 60.0 / (double)Config.RUSH_BUX_COST_PER_HOUR;
+        double minutesPerBux = 60.0 / Config.RUSH_BUX_COST_PER_HOUR;
         // Cost rounds up per started block: with 6 bux per hour a block is 10 minutes, so 25
         // minutes left costs 3 bux.
-        buxCost = (int)System.Math.Ceiling(discoSecondsLeft / 60.0 / discoMinLeft);
+        buxCost = (int)System.Math.Ceiling(discoSecondsLeft / 60.0 / minutesPerBux);
         rushButton = new SimpleButton("Rush Now", buttonWidth, buttonHeight, SimpleButtonColor.Cyan);
         rushButton.AddSubLabel(new DualLabel(DZFonts.SMALL_BOLD, buxCost.ToString() + DZFonts.MULTIPLY_X_CHAR + DZFonts.BUX_CHAR, Color.white, DZColors.TEXT_SHADOW), 5, -3);
 
@@ -97,8 +97,8 @@ public class RushDiscoPopup : AlertPopup
             Core.popupManager.CloseCurrentPopup();
         }
 
-        double discoMinLeft = 60.0 / (double)Config.RUSH_BUX_COST_PER_HOUR;
-        buxCost = (int)System.Math.Ceiling(discoSecondsLeft / 60.0 / discoMinLeft);
+        double minutesPerBux = 60.0 / Config.RUSH_BUX_COST_PER_HOUR;
+        buxCost = (int)System.Math.Ceiling(discoSecondsLeft / 60.0 / minutesPerBux);
         rushButton.subLabel.text = buxCost.ToString() + DZFonts.MULTIPLY_X_CHAR + DZFonts.BUX_CHAR;
     }
 
@@ -110,7 +110,7 @@ public class RushDiscoPopup : AlertPopup
             Core.accountant.ModifyCoins(curCoinsValue, "DiscoRush");
             // Set to one tick instead of zero so the timer finishes through its normal expiry on
             // the next update.
-            Core.playerData.discoTimer.ticksLeft = (long)1;
+            Core.playerData.discoTimer.ticksLeft = 1;
             Core.popupManager.CloseCurrentPopup();
         } else {
             DZUtils.ShowNeedsBux();

@@ -10,7 +10,7 @@ public class SellAnimalIncident : Incident
 	
 	public SellAnimalIncident() : base()
 	{
-		PenData startPen = null;
+		PenData pickedPen = null;
 		
 		if (Core.zooData.penDatas.Count == 0) {
 			return;
@@ -18,46 +18,46 @@ public class SellAnimalIncident : Incident
 		
 		int attempts = 0;
 
-		while (startPen == null && attempts ++ < 10) {
-			PenData pd = RXRandom.GetRandomItem(Core.zooData.penDatas);
-			if (pd.buildTimer.ticksLeft <= 0 && pd.count > 10) {
-				if (pd.count <= Config.MAX_ANIMALS_PER_PEN || pd.animalData.GetFreedCount() > 0) {
-					startPen = pd;
+		while (pickedPen == null && attempts ++ < 10) {
+			PenData candidate = RXRandom.GetRandomItem(Core.zooData.penDatas);
+			if (candidate.buildTimer.ticksLeft <= 0 && candidate.count > 10) {
+				if (candidate.count <= Config.MAX_ANIMALS_PER_PEN || candidate.animalData.GetFreedCount() > 0) {
+					pickedPen = candidate;
 				}
 			}
 		}
 		
-		penData = startPen;
+		penData = pickedPen;
     
 		if (penData != null) {
 			this.sellCount = (int)RXRandom.GetRandomItem(1, 1, 1, 1, 1, 2, 3);
 			AnimalData animalData = penData.animalData;
 			float exploreCost = animalData.region.GetExploreCost();
 			
-			float m = 1f;
-			if (animalData.rarity == AnimalRarity.Common) {
-				m = 1f;
-			}
-			else if (animalData.rarity == AnimalRarity.Rare) {
-				m = 1.5f;
-			}
-			else if (animalData.rarity == AnimalRarity.Mythical) {
-				m = 2f;
-			}
-			
 			float rarityMultiplier = 1f;
-			if (sellCount == 1) {
+			if (animalData.rarity == AnimalRarity.Common) {
 				rarityMultiplier = 1f;
 			}
-			else if (sellCount == 2) {
+			else if (animalData.rarity == AnimalRarity.Rare) {
 				rarityMultiplier = 1.5f;
 			}
-			else if (this.sellCount == 3) {
+			else if (animalData.rarity == AnimalRarity.Mythical) {
 				rarityMultiplier = 2f;
 			}
 			
-			float cm = RXRandom.Range(3f,4f);
-			float unroundedVal = exploreCost * m * rarityMultiplier * cm;
+			float countMultiplier = 1f;
+			if (sellCount == 1) {
+				countMultiplier = 1f;
+			}
+			else if (sellCount == 2) {
+				countMultiplier = 1.5f;
+			}
+			else if (this.sellCount == 3) {
+				countMultiplier = 2f;
+			}
+			
+			float randomMultiplier = RXRandom.Range(3f,4f);
+			float unroundedVal = exploreCost * rarityMultiplier * countMultiplier * randomMultiplier;
 			coins = RXMath.RoundUpToNearest(unroundedVal, 250);
 		}
 	}

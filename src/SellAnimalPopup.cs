@@ -24,7 +24,7 @@ public class SellAnimalPopup : Popup
         var plural = animalData.titlePlural;
         // The sell button uses the singular title when exactly one animal is sold, the plural
         // otherwise.
-        var verb = incident.sellCount == 1 ? animalData.title : animalData.titlePlural;
+        var soldTitle = incident.sellCount == 1 ? animalData.title : animalData.titlePlural;
         var numStr = DZUtils.GetNameForInt(incident.sellCount);
         string message = "Good news! "+ zooName+" would\nlike to buy " +numStr.ToUpper()+ " of your\n"+plural.ToUpper()+" for "+DZUtils.Commafy(incident.coins.ToString())+" coins.";
         message += "\n\n(you have " + incident.penData.count + " " + animalData.titlePlural.ToLower() + ")";
@@ -46,7 +46,7 @@ public class SellAnimalPopup : Popup
 
 
         // Sell button
-        sellButton = new SimpleButton("Sell " + verb, buttonWidth, buttonHeight, SimpleButtonColor.Green);
+        sellButton = new SimpleButton("Sell " + soldTitle, buttonWidth, buttonHeight, SimpleButtonColor.Green);
         contentContainer.AddChild(sellButton);
         sellButton.effectManager = Core.popupEffectManager;
         sellButton.y = buttonY;

@@ -14,28 +14,28 @@ public class TipManager
     static TipManager()
     {
         tipDatas = new List<TipData>();
-        string did = "Did you know?";
-        string FACT = "Animal Fact";
-        tipDatas.Add(new TipData(did, "You can turn off\nnotifications in the\nOptions menu."));
-        tipDatas.Add(new TipData(FACT, "Elephants are pretty big."));
-        tipDatas.Add(new TipData(did, "Tap the animal tabs\nin the rescue game\nto see the animal\npatterns."));
-        tipDatas.Add(new TipData(FACT, "A group of zebras is\ncalled a 'dazzle'."));
-        tipDatas.Add(new TipData(did, "Turn on Toddler Mode in\nMenu > Options > Advanced\nOptions to disable the\nStore, DiscoBux spending,\nand more."));
-        tipDatas.Add(new TipData(FACT, "The platypus is a\nmonotreme (a mammal\nthat lays eggs)."));
-        tipDatas.Add(new TipData(did, "Leveling up an animal\nincreases its awake time\nand earning rate."));
-        tipDatas.Add(new TipData(FACT, "Celery isn't considered\nan animal anymore."));
-        tipDatas.Add(new TipData(did, "Use the map button\nto get around your zoo\nquickly."));
-        tipDatas.Add(new TipData(FACT, "Sheep and goats are not\nthe same thing."));
-        tipDatas.Add(new TipData(did, "Throw disco parties to\nkeep your animals awake\nand happy!"));
-        tipDatas.Add(new TipData(FACT, "Lions can reach speeds\nof 80 km/h in short\nbursts."));
-        tipDatas.Add(new MathTipData(did));
-        tipDatas.Add(new TipData(did, "Learn the animal patterns\nto become an expert\nrescuer!"));
-        tipDatas.Add(new TipData(FACT, "Sasquatch is probably\nnot real."));
-        tipDatas.Add(new TipData(did, "Switch aircraft in the\nhangar to rescue from\ndifferent regions."));
-        tipDatas.Add(new TipData(FACT, "Penguins don't really\nwear tuxedos."));
-        tipDatas.Add(new TipData(FACT, "A group of rhinos\nis called a 'crash'."));
-        tipDatas.Add(new TipData(did, "You are reading this\ntext right now."));
-        tipDatas.Add(new TipData(did, "A 1-minute disco is a\ngreat way to wake up\nall of your animals\nat once!"));
+        string didYouKnow = "Did you know?";
+        string animalFact = "Animal Fact";
+        tipDatas.Add(new TipData(didYouKnow, "You can turn off\nnotifications in the\nOptions menu."));
+        tipDatas.Add(new TipData(animalFact, "Elephants are pretty big."));
+        tipDatas.Add(new TipData(didYouKnow, "Tap the animal tabs\nin the rescue game\nto see the animal\npatterns."));
+        tipDatas.Add(new TipData(animalFact, "A group of zebras is\ncalled a 'dazzle'."));
+        tipDatas.Add(new TipData(didYouKnow, "Turn on Toddler Mode in\nMenu > Options > Advanced\nOptions to disable the\nStore, DiscoBux spending,\nand more."));
+        tipDatas.Add(new TipData(animalFact, "The platypus is a\nmonotreme (a mammal\nthat lays eggs)."));
+        tipDatas.Add(new TipData(didYouKnow, "Leveling up an animal\nincreases its awake time\nand earning rate."));
+        tipDatas.Add(new TipData(animalFact, "Celery isn't considered\nan animal anymore."));
+        tipDatas.Add(new TipData(didYouKnow, "Use the map button\nto get around your zoo\nquickly."));
+        tipDatas.Add(new TipData(animalFact, "Sheep and goats are not\nthe same thing."));
+        tipDatas.Add(new TipData(didYouKnow, "Throw disco parties to\nkeep your animals awake\nand happy!"));
+        tipDatas.Add(new TipData(animalFact, "Lions can reach speeds\nof 80 km/h in short\nbursts."));
+        tipDatas.Add(new MathTipData(didYouKnow));
+        tipDatas.Add(new TipData(didYouKnow, "Learn the animal patterns\nto become an expert\nrescuer!"));
+        tipDatas.Add(new TipData(animalFact, "Sasquatch is probably\nnot real."));
+        tipDatas.Add(new TipData(didYouKnow, "Switch aircraft in the\nhangar to rescue from\ndifferent regions."));
+        tipDatas.Add(new TipData(animalFact, "Penguins don't really\nwear tuxedos."));
+        tipDatas.Add(new TipData(animalFact, "A group of rhinos\nis called a 'crash'."));
+        tipDatas.Add(new TipData(didYouKnow, "You are reading this\ntext right now."));
+        tipDatas.Add(new TipData(didYouKnow, "A 1-minute disco is a\ngreat way to wake up\nall of your animals\nat once!"));
 
         if(PlayerPrefs.HasKey("TipIndex"))
         {
@@ -47,13 +47,13 @@ public class TipManager
 
     public static TipData GetNextTip()
     {
-        var retVal = tipDatas[index];
+        var tip = tipDatas[index];
         // Wraps to zero after the last tip; with 20 tips, index 19 goes to 0.
         index = RXMath.Mod(index + 1, tipDatas.Count);
         PlayerPrefs.SetInt("TipIndex", index);
         // Saved immediately so the position survives the app being killed.
         PlayerPrefs.Save();
-        return retVal;
+        return tip;
     }
 }
 
