@@ -207,7 +207,7 @@ public class AdminLot : Lot {
 		AddCollidable(bottomGardenCD, lotOffsetX + topiaryOffsetX, lotOffsetY + topiaryDY).mainSprite.scaleX = -1;
 
 
-		AddCollidable(EntranceCD.elphantTopiCD, lotOffsetX, lotOffsetY + topiaryDY - 1);
+		AddCollidable(EntranceCD.elephantTopiaryCD, lotOffsetX, lotOffsetY + topiaryDY - 1);
 
 		AddCollidable(EntranceCD.garbageCanCD, lotWidth - 12, lotOffsetY - 47);
 		AddCollidable(EntranceCD.benchRightCD, lotWidth - 12, lotHeight - 16);

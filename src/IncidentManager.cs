@@ -6,15 +6,15 @@ public class IncidentManager
 	public float secondsUntilCheckIncident = 15;
 
 	public Incident currentIncident;
-	public RXStockpile<IncidentType> sp;
+	public RXStockpile<IncidentType> incidentStockpile;
 	
 	
 	public IncidentManager()
 	{
-		sp = new RXStockpile<IncidentType>();
-		sp.AddItem(IncidentType.SellAnimal, 50f);
-		sp.AddItem(IncidentType.MissingAnimal, 100f);
-		sp.AddItem(IncidentType.HappyEvent, 25f);
+		incidentStockpile = new RXStockpile<IncidentType>();
+		incidentStockpile.AddItem(IncidentType.SellAnimal, 50f);
+		incidentStockpile.AddItem(IncidentType.MissingAnimal, 100f);
+		incidentStockpile.AddItem(IncidentType.HappyEvent, 25f);
 
 	}
 
@@ -46,7 +46,7 @@ public class IncidentManager
 
 	private bool StartIncident()
 	{
-		IncidentType type = sp.GetRandomItem();
+		IncidentType type = incidentStockpile.GetRandomItem();
 		
 		int penCount = Core.zooData.penDatas.Count;
 		

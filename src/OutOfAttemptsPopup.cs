@@ -200,13 +200,13 @@ public class OutOfAttemptsPopup : FContainer {
 	private void HandleCloseComplete(AbstractTween obj) {
 		
 		if (didBuyMore) {
-			scratchPage.ooaPopup = null;
+			scratchPage.outOfAttemptsPopup = null;
 			scratchPage.blocker.RemoveFromContainer();
 			
 			// Scratches are added only after the fade finishes, once the popup is detached from
 			// the page.
 			scratchPage.scratchCount += scratchesToBuy;
-			scratchPage.HandleOOAClose();
+			scratchPage.HandleOutOfAttemptsClose();
 			
 		} else {
 			
@@ -215,9 +215,9 @@ public class OutOfAttemptsPopup : FContainer {
 	        
 			float revealDuration = Config.ANIMAL_REVEAL_DURATION;
 			
-			scratchPage.ooaPopup = null;
+			scratchPage.outOfAttemptsPopup = null;
 			
-			scratchPage.HandleOOAClose();
+			scratchPage.HandleOutOfAttemptsClose();
 			
 			scratchPage.ShowGameOver(revealDuration);
 		}

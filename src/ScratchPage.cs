@@ -22,7 +22,7 @@ public class ScratchPage : ExplorePage
 	public int videoViews;
 
 	public FSliceButton blocker;
-	public OutOfAttemptsPopup ooaPopup;
+	public OutOfAttemptsPopup outOfAttemptsPopup;
 	public RewardPopup rewardPopup;
 
 	public List<AnimalData> animalsFound = new List<AnimalData>();
@@ -69,7 +69,7 @@ public class ScratchPage : ExplorePage
 	{
 		if (!_isOutOfChipsOffered && scratchCount == 0 && totalScratchesUsed == grid.chipCount) {
 			HandleOutOfScratchesTap();
-			_isOutOfChipsOffered = ooaPopup != null;
+			_isOutOfChipsOffered = outOfAttemptsPopup != null;
 		}
 	}
 
@@ -178,13 +178,13 @@ public class ScratchPage : ExplorePage
 	/// </summary>
 	public void HandleOutOfScratchesTap()
 	{
-		if (ooaPopup != null || rewardPopup != null || _collectsPending > 0) return;
+		if (outOfAttemptsPopup != null || rewardPopup != null || _collectsPending > 0) return;
 		ShowBlocker(0);
-		AddChild(ooaPopup = new OutOfAttemptsPopup(this));
-		ooaPopup.Show(0);
+		AddChild(outOfAttemptsPopup = new OutOfAttemptsPopup(this));
+		outOfAttemptsPopup.Show(0);
 	}
 
-	public void HandleOOAClose()
+	public void HandleOutOfAttemptsClose()
 	{
 		topBar.scratchCount = scratchCount;
 	}

@@ -29,8 +29,8 @@ public class CardTests
 
 	static void StartIncident(IncidentType type)
 	{
-		Core.incidentManager.sp = new RXStockpile<IncidentType>();
-		Core.incidentManager.sp.AddItem(type, 1);
+		Core.incidentManager.incidentStockpile = new RXStockpile<IncidentType>();
+		Core.incidentManager.incidentStockpile.AddItem(type, 1);
 		Core.playerData.incidentTimer.ticksLeft = 0;
 		Core.incidentManager.secondsUntilCheckIncident = 0;
 		Host.Wait(0.1f);

@@ -127,7 +127,7 @@ public class RescueTests
 		Host.Wait(2);
 
 		Assert.True(Shows("ADD TO ZOO"));
-		Assert.Null(page.ooaPopup);
+		Assert.Null(page.outOfAttemptsPopup);
 	}
 
 	[Fact]
@@ -160,7 +160,7 @@ public class RescueTests
 		Host.Wait(1);
 		Assert.Equal(0, page.scratchCount);
 		Assert.Equal(0, page.extraAttemptsBought);
-		Assert.NotNull(page.ooaPopup);
+		Assert.NotNull(page.outOfAttemptsPopup);
 	}
 
 	[Fact]
@@ -257,7 +257,7 @@ public class RescueTests
 
 		Assert.Equal(Config.SCRATCHES_MAX, page.totalScratchesUsed);
 		Assert.True(Shows("You're out of\nrescue attempts :("));
-		Assert.False(page.ooaPopup.buyMoreButton.isVisible);
+		Assert.False(page.outOfAttemptsPopup.buyMoreButton.isVisible);
 		Assert.True(Host.TapLabel("I'm\ndone"));
 		Host.Wait(4);
 		Assert.True(Shows("Back to\nthe zoo"));
